@@ -1,0 +1,11 @@
+using System.Text.RegularExpressions;
+
+namespace BellaTro.SourceInspector.Engine.Utility;
+
+public static class RegexHelper
+{
+    public static bool IsMatch(string x, string pattern, out Match match)
+    {
+        return (match = Regex.Match(x, pattern)).Success;
+    }
+}

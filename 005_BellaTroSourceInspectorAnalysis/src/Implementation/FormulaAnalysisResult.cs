@@ -1,0 +1,7 @@
+using BellaTro.SourceInspector.Analysis.Model;
+
+namespace BellaTro.SourceInspector.Analysis.Implementation;
+
+public class FormulaAnalysisResult {
+    public DefinedNameCollection DefinedNames { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace BellaTro.SourceInspector.Analysis.Utility
+{
+    public enum CellRangeGrouping
+    {
+        Separate,
+        Bundled
+    }
+}

@@ -1,0 +1,8 @@
+namespace BellaTro.RiskFinder.Model.Findings;
+
+public enum FindingLevel
+{
+	Risk,
+	Weakness,
+	Observation,
+}

@@ -1,0 +1,8 @@
+namespace BellaTro.Explore.Engine.References;
+
+internal enum PowerQueryVisitorResultType
+{
+  Identifier,
+  ExcelName,
+  ExternalSource
+}

@@ -1,0 +1,9 @@
+namespace BellaTro.RiskFinder.Analysis.Model
+{
+    public enum BlockOrientation
+    {
+        Horizontal,
+        Vertical,
+        Uniform
+    }
+}

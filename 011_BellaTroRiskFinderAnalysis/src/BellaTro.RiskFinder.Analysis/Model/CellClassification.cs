@@ -1,0 +1,30 @@
+namespace BellaTro.RiskFinder.Analysis.Model
+{
+    public enum CellClassification
+    {
+        NonEmpty,
+        Empty,
+        Data,
+        Formula,
+        Number,
+        Text,
+        DateTime,
+        Boolean,
+        Error,
+        HiddenFormula,
+        UnlockedFormula,
+        PivotTable,
+        QueryTable,
+        UnnecessarySpace,
+        NumericText,
+        InvisibleCellConditionalFormat,
+        InvisibleCellMatchingColors,
+        InvisibleCellNumberFormat,
+        SensitiveDataKeyword,
+        SensitiveDataCreditcard,
+        SensitiveDataDocument,
+        SensitiveDataEmail,
+        SensitiveDataIban,
+        SensitiveDataPhone
+    }
+}

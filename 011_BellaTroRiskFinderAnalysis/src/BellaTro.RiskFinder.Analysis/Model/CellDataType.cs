@@ -1,0 +1,12 @@
+namespace BellaTro.RiskFinder.Analysis.Model
+{
+    public enum CellDataType
+    {
+        None,
+        Number,
+        Text,
+        DateTime,
+        Boolean,
+        Error
+    }
+}

@@ -1,0 +1,11 @@
+namespace BellaTro.RiskFinder.Analysis.Model
+{
+    public enum VbaModuleType
+    {
+        Module,
+        Workbook,
+        Worksheet,
+        Class,
+        UserForm
+    }
+}

@@ -1,0 +1,8 @@
+namespace BellaTro.RiskFinder.Analysis.Model
+{
+    public enum VbaProcedureType
+    {
+        Function,
+        Sub
+    }
+}

@@ -1,0 +1,8 @@
+namespace BellaTro.RiskFinder.Analysis.Utility
+{
+    public enum CellRangeGrouping
+    {
+        Separate,
+        Bundled
+    }
+}

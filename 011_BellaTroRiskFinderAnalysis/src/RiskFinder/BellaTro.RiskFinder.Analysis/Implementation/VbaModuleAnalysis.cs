@@ -1,0 +1,50 @@
+using Antlr4.Runtime;
+using Microsoft.Extensions.Logging;
+using BellaTro.RiskFinder.Analysis.Model;
+using BellaTro.Tools.Parser;
+
+namespace BellaTro.RiskFinder.Analysis.Implementation;
+
+public class VbaModuleAnalysis
+{
+    private readonly VbaModule _vbaModule;
+    private readonly ILogger _logger;
+
+    public VbaModuleAnalysis(VbaModule vbaModule, ILogger logger)
+    {
+        _vbaModule = vbaModule;
+        _logger = logger;
+    }
+
+    public VbaModuleInfo Run()
+    {
+        var input = new AntlrInputStream(_vbaModule.Code);
+        var lexer = new VBALexer(input);
+        var commonTokenStream = new CommonTokenStream(lexer);
+        var parser = new VBAParser(commonTokenStream);
+        parser.RemoveErrorListeners();
+        parser.AddErrorListener(new VbaParserErrorListener(_logger, _vbaModule));
+
+        // First try SLL for speed
+        parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.SLL;
+
+        ParserRuleContext context;
+        try
+        {
+            context = parser.startRule();
+        }
+        catch (Exception)
+        {
+            // Retry with full LL prediction
+            commonTokenStream.Reset();
+            parser.Reset();
+            parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.LL;
+            context = parser.startRule();
+        }
+
+        var visitor = new VbaParserVisitor();
+        visitor.Visit(context);
+
+        return visitor.GetResult();
+    }
+}

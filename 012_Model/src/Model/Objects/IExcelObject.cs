@@ -1,0 +1,6 @@
+namespace BellaTro.Explore.Model.Objects;
+
+public interface IExcelObject
+{
+    string Id { get; set; }
+}

@@ -1,0 +1,12 @@
+namespace BellaTro.Explore.Model.Objects;
+
+public enum WorkbookFileType
+{
+    Xls,
+    Xlt,
+    Xlsb,
+    Xlsm,
+    Xlsx,
+    Xltm,
+    Xltx,
+}

@@ -1,0 +1,9 @@
+namespace BellaTro.Explore.Model.Objects;
+
+public enum WorksheetType
+{
+    Worksheet,
+    Chart,
+    Dialog,
+    Macro
+}

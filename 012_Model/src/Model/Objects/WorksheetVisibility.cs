@@ -1,0 +1,8 @@
+namespace BellaTro.Explore.Model.Objects;
+
+public enum WorksheetVisibility
+{
+    Visible,
+    Hidden,
+    VeryHidden,
+}

@@ -1,0 +1,9 @@
+using BellaTro.Explore.Model.Objects;
+
+namespace BellaTro.Explore.Model.References;
+
+public interface IReference
+{
+    IExcelObject From { get; }
+    IExcelObject To { get; }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace BellaTro.RiskFinder.Inspections.Implementation;
+
+public interface ICircularReferenceFinding
+{
+    public List<(string, string)> Locations { get; set; }
+
+    public List<string> Formulas { get; set; }
+}

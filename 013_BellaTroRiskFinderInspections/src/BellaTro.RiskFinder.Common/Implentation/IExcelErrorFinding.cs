@@ -1,0 +1,5 @@
+namespace BellaTro.RiskFinder.Inspections.Implementation {
+    public interface IExcelErrorFinding {
+        public string ErrorType { get; set; }
+    }
+}

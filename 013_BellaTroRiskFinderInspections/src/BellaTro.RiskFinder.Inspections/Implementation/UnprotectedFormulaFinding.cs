@@ -1,0 +1,5 @@
+using BellaTro.RiskFinder.Model.Findings;
+
+namespace BellaTro.RiskFinder.Inspections.Implementation;
+
+public class UnprotectedFormulaFinding : CellFinding;

@@ -1,0 +1,7 @@
+using BellaTro.RiskFinder.Model.Findings;
+
+namespace BellaTro.RiskFinder.Inspections.Implementation;
+
+public class VbaRecordedMacroFinding : VbaProcedureFinding
+{
+}
