@@ -218,7 +218,7 @@ namespace SyreRex
 
     public static class Program
     {
-        private static readonly Logger Logger = new Logger( "%AppData%\\SyreRex\\logs\\SyreRex.log" );
+        private static readonly Logger Logger = new Logger( Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ), "SyreRex", "logs", "SyreRex.log" ) );
 
         public static void Main( string[] args )
         {
