@@ -15,7 +15,7 @@ namespace BellaTro.Explore.API.Helpers
             var embeddedFileProvider = new EmbeddedFileProvider(assembly);
 
             // Getting the File Info from the EmbeddedFileProvider
-            IFileInfo fileInfo = embeddedFileProvider.GetFileInfo(path);
+            IFileInfo fileInfo = embeddedFileProvider.GetFileInfo(path.Replace('\\', '/'));
 
             // Creating a file Stream and returning it
             return fileInfo.CreateReadStream();

@@ -28,6 +28,8 @@ using UniqueFormula = BellaTro.Explore.Model.Objects.UniqueFormula;
 using VbaModule = BellaTro.Explore.Model.Objects.VbaModule;
 using VbaReference = BellaTro.Explore.Model.References.VbaReference;
 using Worksheet = BellaTro.Explore.Model.Objects.Worksheet;
+using Workbook = Aspose.Cells.Workbook;
+using ChartType = Aspose.Cells.Charts.ChartType;
 
 namespace BellaTro.Explore.API.Export
 {

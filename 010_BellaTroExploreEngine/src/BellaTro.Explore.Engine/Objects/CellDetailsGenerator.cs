@@ -2,6 +2,7 @@ using Aspose.Cells;
 using BellaTro.Explore.Engine.DTO;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Worksheet = Aspose.Cells.Worksheet;
 using System;
 using System.Collections.Generic;
 using System.Linq;

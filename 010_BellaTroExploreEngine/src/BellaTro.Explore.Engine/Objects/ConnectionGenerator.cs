@@ -3,6 +3,7 @@ using Aspose.Cells;
 using Aspose.Cells.ExternalConnections;
 using BellaTro.Explore.Engine.Extensions;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 using DataModelConnection = Aspose.Cells.ExternalConnections.DataModelConnection;
 
 namespace BellaTro.Explore.Engine.Objects;

@@ -1,7 +1,8 @@
 using Aspose.Cells;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
-using Cell = BellaTro.Explore.Model.Objects.Cell;
+using Workbook = Aspose.Cells.Workbook;
+using Worksheet = Aspose.Cells.Worksheet;
 
 namespace BellaTro.Explore.Engine.Objects;
 
@@ -63,8 +64,8 @@ public class DataValidationRuleGenerator
     {
         return i.Type switch
                {
-                   ValidationType.AnyValue    => DataValidationType.Any,
-                   ValidationType.WholeNumber => DataValidationType.Whole,
+                   ValidationType.AnyValue    => DataValidationType.AnyValue,
+                   ValidationType.WholeNumber => DataValidationType.WholeNumber,
                    ValidationType.Decimal     => DataValidationType.Decimal,
                    ValidationType.List        => DataValidationType.List,
                    ValidationType.Date        => DataValidationType.Date,

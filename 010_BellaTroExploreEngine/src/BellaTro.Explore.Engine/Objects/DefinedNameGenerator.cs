@@ -3,6 +3,7 @@ using Aspose.Cells;
 using BellaTro.Explore.Engine.Extensions;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 using Name = Aspose.Cells.Name;
 using Range = Aspose.Cells.Range;
 using Regex = System.Text.RegularExpressions.Regex;

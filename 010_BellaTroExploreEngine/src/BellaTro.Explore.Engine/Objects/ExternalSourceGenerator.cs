@@ -2,6 +2,7 @@ using Aspose.Cells;
 using Aspose.Cells.Pivot;
 using Microsoft.Extensions.Logging;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -4,6 +4,8 @@ using Aspose.Cells.Drawing;
 using BellaTro.Explore.Engine.Extensions;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
+using Worksheet = Aspose.Cells.Worksheet;
 using Picture = BellaTro.Explore.Model.Objects.Picture;
 using ImageType = BellaTro.Explore.Model.Objects.ImageType;
 
@@ -57,18 +59,18 @@ public class PictureGenerator
     {
         return i.ImageType switch
                {
-                   Aspose.Cells.Drawing.ImageType.Unknown      => ImageType.Undefined,
+                   Aspose.Cells.Drawing.ImageType.Unknown      => ImageType.Unknown,
                    Aspose.Cells.Drawing.ImageType.Emf          => ImageType.Emf,
                    Aspose.Cells.Drawing.ImageType.Wmf          => ImageType.Wmf,
                    Aspose.Cells.Drawing.ImageType.Pict         => ImageType.Pict,
-                   Aspose.Cells.Drawing.ImageType.Jpeg         => ImageType.Jpg,
+                   Aspose.Cells.Drawing.ImageType.Jpeg         => ImageType.Jpeg,
                    Aspose.Cells.Drawing.ImageType.Png          => ImageType.Png,
                    Aspose.Cells.Drawing.ImageType.Bmp          => ImageType.Bmp,
                    Aspose.Cells.Drawing.ImageType.Gif          => ImageType.Gif,
                    Aspose.Cells.Drawing.ImageType.Tiff         => ImageType.Tiff,
                    Aspose.Cells.Drawing.ImageType.Svg          => ImageType.Svg,
-                   Aspose.Cells.Drawing.ImageType.Offx         => ImageType.Undefined,
-                   Aspose.Cells.Drawing.ImageType.WebP         => ImageType.Undefined,
+                   Aspose.Cells.Drawing.ImageType.Offx         => ImageType.Unknown,
+                   Aspose.Cells.Drawing.ImageType.WebP         => ImageType.Unknown,
                    _ => throw new ArgumentOutOfRangeException(nameof(i.ImageType), i.ImageType, "Unknown picture type")
                };
     }

@@ -7,6 +7,8 @@ using Aspose.Cells.Pivot;
 using BellaTro.Explore.Engine.Extensions;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
+using Worksheet = Aspose.Cells.Worksheet;
 using PivotTable = BellaTro.Explore.Model.Objects.PivotTable;
 
 namespace BellaTro.Explore.Engine.Objects;
@@ -43,7 +45,7 @@ public class PivotTableGenerator
         return new()
                {
                    Worksheet = p,
-                   CellRange = i.TableRange1.GetCellAddress(),
+                   CellRange = CellUtility.GetCellAddress(i.TableRange1),
                    Name = i.Name,
                    DataSource = GetDataSource(i),
                    ExternalSource = GetExternalSource(i),

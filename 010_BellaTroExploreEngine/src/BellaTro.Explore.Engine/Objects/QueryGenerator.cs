@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 using Query = BellaTro.Explore.Model.Objects.Query;
 using PowerQueryFormulaParameter = Aspose.Cells.QueryTables.PowerQueryFormulaParameter;
 
@@ -62,8 +63,8 @@ public class QueryGenerator
     {
         return i.Type switch
                {
-                   Aspose.Cells.QueryTables.PowerQueryFormulaType.Formula    => QueryType.Connection,
-                   Aspose.Cells.QueryTables.PowerQueryFormulaType.Function   => QueryType.Query,
+                   Aspose.Cells.QueryTables.PowerQueryFormulaType.Formula    => QueryType.Formula,
+                   Aspose.Cells.QueryTables.PowerQueryFormulaType.Function   => QueryType.Function,
                    Aspose.Cells.QueryTables.PowerQueryFormulaType.Parameter  => QueryType.Parameter,
                    _ => throw new ArgumentOutOfRangeException(nameof(i.Type), i.Type, "Unknown query type")
                };

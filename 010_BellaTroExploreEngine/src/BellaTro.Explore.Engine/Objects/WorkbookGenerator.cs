@@ -34,13 +34,13 @@ public class WorkbookGenerator
             FileSizeBytes = file.Exists ? (int) file.Length : 0,
             FileType = fileType,
             LastWriteTime = file.LastWriteTime,
-            HasVba = fileType == WorkbookFileType.Excel2007OrLaterMacroEnabled && _workbook.HasMacro,
+            HasVba = fileType == WorkbookFileType.Xlsm && _workbook.HasMacro,
             IsEncrypted = _workbook.Settings.IsEncrypted,
             IsProtected = _workbook.Settings.IsProtected,
             CalculationMode = GetWorkbookCalculationMode(),
             Properties = GetWorkbookProperties(),
             CellInfo = GetWorkbookCellInfo(),
-            VbaInfo = fileType == WorkbookFileType.Excel2007OrLaterMacroEnabled
+            VbaInfo = fileType == WorkbookFileType.Xlsm
                 ? GetWorkbookVbaInfo()
                 : null,
         };
@@ -48,13 +48,13 @@ public class WorkbookGenerator
 
     private WorkbookFileType GetWorkbookFileType() => _workbook.FileFormat switch
     {
-        FileFormatType.Excel97To2003 => WorkbookFileType.Excel97To2003,
-        FileFormatType.Xlt => WorkbookFileType.Excel97To2003Template,
-        FileFormatType.Xlsb => WorkbookFileType.Excel2007OrLaterBinary,
-        FileFormatType.Xlsm => WorkbookFileType.Excel2007OrLaterMacroEnabled,
-        FileFormatType.Xlsx => WorkbookFileType.Excel2007OrLaterXml,
-        FileFormatType.Xltm => WorkbookFileType.Excel2007OrLaterMacroEnabledTemplate,
-        FileFormatType.Xltx => WorkbookFileType.Excel2007OrLaterXmlTemplate,
+        FileFormatType.Excel97To2003 => WorkbookFileType.Xls,
+        FileFormatType.Xlt => WorkbookFileType.Xlt,
+        FileFormatType.Xlsb => WorkbookFileType.Xlsb,
+        FileFormatType.Xlsm => WorkbookFileType.Xlsm,
+        FileFormatType.Xlsx => WorkbookFileType.Xlsx,
+        FileFormatType.Xltm => WorkbookFileType.Xltm,
+        FileFormatType.Xltx => WorkbookFileType.Xltx,
         _ => throw new ArgumentOutOfRangeException(nameof(_workbook.FileFormat),
             _workbook.FileFormat, "Unknown file type")
     };
@@ -63,7 +63,7 @@ public class WorkbookGenerator
     {
         CalcModeType.Manual => WorkbookCalculationMode.Manual,
         CalcModeType.Automatic => WorkbookCalculationMode.Automatic,
-        CalcModeType.AutomaticExceptTable => WorkbookCalculationMode.AutomaticExceptTables,
+        CalcModeType.AutomaticExceptTable => WorkbookCalculationMode.AutomaticExceptDataTables,
         _ => throw new ArgumentOutOfRangeException(nameof(_workbook.Settings.FormulaSettings.CalculationMode),
             _workbook.Settings.FormulaSettings.CalculationMode, "Unknown calculation mode")
     };

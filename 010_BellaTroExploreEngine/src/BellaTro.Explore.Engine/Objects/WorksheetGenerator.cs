@@ -59,11 +59,11 @@ public class WorksheetGenerator
 
     private static WorksheetType GetWorksheetType(Aspose.Cells.Worksheet worksheet) => worksheet.Type switch
     {
-        SheetType.VB => WorksheetType.Unknown,
+        SheetType.VB => WorksheetType.Macro,
         SheetType.Worksheet => WorksheetType.Worksheet,
         SheetType.Chart => WorksheetType.Chart,
-        SheetType.BIFF4Macro => WorksheetType.Unknown,
-        SheetType.InternationalMacro => WorksheetType.Unknown,
+        SheetType.BIFF4Macro => WorksheetType.Macro,
+        SheetType.InternationalMacro => WorksheetType.Macro,
         SheetType.Dialog => WorksheetType.Dialog,
         _ => throw new ArgumentOutOfRangeException(nameof(worksheet.Type), worksheet.Type, "Unknown worksheet type")
     };
@@ -71,12 +71,12 @@ public class WorksheetGenerator
     private static WorksheetProtection GetWorksheetProtection(Aspose.Cells.Worksheet? worksheet)
     {
         if (worksheet is {IsProtected: true, Protection.IsProtectedWithPassword: false})
-            return WorksheetProtection.ProtectedNoPassword;
+            return WorksheetProtection.Protected;
 
         if (worksheet is {IsProtected: true, Protection.IsProtectedWithPassword: true})
             return WorksheetProtection.ProtectedWithPassword;
 
-        return WorksheetProtection.None;
+        return WorksheetProtection.NotProtected;
     }
 
     private static WorksheetVisibility GetWorksheetVisibility(Aspose.Cells.Worksheet worksheet) => worksheet.VisibilityType switch

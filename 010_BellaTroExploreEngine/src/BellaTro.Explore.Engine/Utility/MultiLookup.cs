@@ -4,11 +4,13 @@ using System.Linq;
 
 namespace BellaTro.Explore.Engine.Utility;
 
-public class MultiLookup<TKey, TValue> : ILookup<TKey, TValue>
+public class MultiLookup<TKey, TValue> : ILookup<TKey, TValue>, IEnumerable<TValue>
 {
     public IEnumerable<TValue> this[TKey key] => _contents[key];
 
     public IEnumerable<TKey> Keys => _contents.Keys;
+
+    public int Count => _contents.Count;
 
     public IEnumerable<TValue> Values => _contents.Values.SelectMany(x => x);
 

@@ -2,6 +2,7 @@ using System.IO;
 using System.Text;
 using Aspose.Cells;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 
 namespace BellaTro.Explore.Engine.Utility;
 
@@ -51,11 +52,11 @@ public static class VbaModuleExtractor
     {
         return module.Type switch
         {
-            Aspose.Cells.Vba.VbaModuleType.Procedural => VbaModuleType.General,
+            Aspose.Cells.Vba.VbaModuleType.Procedural => VbaModuleType.Module,
             Aspose.Cells.Vba.VbaModuleType.Document => module.Codes.Contains("Attribute VB_Base = \"0{00020819-0000-0000-C000-000000000046}\"") ? VbaModuleType.Workbook : VbaModuleType.Worksheet,
             Aspose.Cells.Vba.VbaModuleType.Class => VbaModuleType.Class,
-            Aspose.Cells.Vba.VbaModuleType.Designer => VbaModuleType.Form,
-            _ => VbaModuleType.General
+            Aspose.Cells.Vba.VbaModuleType.Designer => VbaModuleType.UserForm,
+            _ => VbaModuleType.Module
         };
     }
 }

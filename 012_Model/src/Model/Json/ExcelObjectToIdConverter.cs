@@ -14,11 +14,11 @@ public class ExcelObjectToIdConverter : JsonConverterFactory
     public override JsonConverter? CreateConverter(Type typeToConvert, JsonSerializerOptions options)
     {
         var converterType = IsExcelObject(typeToConvert)
-            ? typeof(ExcelObjectConverter)
+            ? typeof(ExcelObjectConverter<>)
             : IsExcelObjectList(typeToConvert)
-                ? typeof(EnumerableExcelObjectConverter)
+                ? typeof(EnumerableExcelObjectConverter<>)
                 : throw new ArgumentOutOfRangeException(nameof(typeToConvert));
-        var converter = Activator.CreateInstance(converterType);
+        var converter = Activator.CreateInstance(converterType.MakeGenericType(typeToConvert));
         return (JsonConverter?)converter;
     }
 
@@ -34,27 +34,27 @@ public class ExcelObjectToIdConverter : JsonConverterFactory
                && typeof(IExcelObject).IsAssignableFrom(type.GenericTypeArguments[0]);
     }
 
-    private class ExcelObjectConverter : JsonConverter<IExcelObject>
+    private class ExcelObjectConverter<T> : JsonConverter<T> where T : IExcelObject
     {
-        public override IExcelObject Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+        public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
             throw new NotSupportedException();
         }
 
-        public override void Write(Utf8JsonWriter writer, IExcelObject value, JsonSerializerOptions options)
+        public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
         {
             writer.WriteStringValue(value.Id);
         }
     }
 
-    private class EnumerableExcelObjectConverter : JsonConverter<IEnumerable<IExcelObject>>
+    private class EnumerableExcelObjectConverter<T> : JsonConverter<T> where T : IEnumerable<IExcelObject>
     {
-        public override IEnumerable<IExcelObject> Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+        public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
             throw new NotSupportedException();
         }
 
-        public override void Write(Utf8JsonWriter writer, IEnumerable<IExcelObject> value, JsonSerializerOptions options)
+        public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
         {
             writer.WriteStartArray();
             foreach (var id in value.Select(x => x.Id))

@@ -4,6 +4,8 @@ using System.Linq;
 using Aspose.Cells;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
+using Worksheet = Aspose.Cells.Worksheet;
 
 namespace BellaTro.Explore.Engine.Objects;
 

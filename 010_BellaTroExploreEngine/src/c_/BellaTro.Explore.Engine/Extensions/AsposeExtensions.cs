@@ -3,6 +3,7 @@ using System.IO;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
 using Aspose.Cells.Rendering;
+using Range = Aspose.Cells.Range;
 using BellaTro.Explore.Engine.Utility;
 
 namespace BellaTro.Explore.Engine.Extensions;

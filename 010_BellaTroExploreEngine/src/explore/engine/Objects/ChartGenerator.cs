@@ -6,6 +6,7 @@ using Aspose.Cells;
 using BellaTro.Explore.Engine.Extensions;
 using BellaTro.Explore.Engine.Utility;
 using BellaTro.Explore.Model.Objects;
+using Workbook = Aspose.Cells.Workbook;
 
 namespace BellaTro.Explore.Engine.Objects
 {
@@ -47,7 +48,7 @@ namespace BellaTro.Explore.Engine.Objects
             var ret = new Chart
             {
                 Worksheet = i.Worksheet.Name,
-                CellRange = i.Worksheet.Type == SheetType.Chart ? (CellRange?) null : i.ChartObject.GetCellRange(),
+                CellRange = i.Worksheet.Type == SheetType.Chart ? (string?) null : i.ChartObject.GetCellRange(),
                 Name = i.Name,
                 Type = chartType,
                 Subtype = GetChartSubtype(i),
@@ -70,7 +71,7 @@ namespace BellaTro.Explore.Engine.Objects
         {
             if (IsComboChart(i))
             {
-                return ChartType.Combination;
+                return ChartType.Combo;
             }
 
             switch (i.Type)
@@ -167,7 +168,7 @@ namespace BellaTro.Explore.Engine.Objects
                 case Aspose.Cells.Charts.ChartType.Histogram:
                     return ChartType.Histogram;
                 case Aspose.Cells.Charts.ChartType.BoxWhisker:
-                    return ChartType.BoxAndWhisker;
+                    return ChartType.BoxWhisker;
                 case Aspose.Cells.Charts.ChartType.Waterfall:
                     return ChartType.Waterfall;
                 case Aspose.Cells.Charts.ChartType.Funnel:
