@@ -10,7 +10,7 @@ namespace BellaTro.RiskFinder.API.Helpers
         public static Stream GetEmbeddedFile(string file)
         {
             var embeddedProvider = new EmbeddedFileProvider(Assembly.GetExecutingAssembly());
-            var embeddedResource = embeddedProvider.GetFileInfo(file);
+            var embeddedResource = embeddedProvider.GetFileInfo(file.Replace('\\', '/'));
             return embeddedResource.CreateReadStream();
         }
     }

@@ -120,7 +120,7 @@ namespace BellaTro.RiskFinder.API.Import
             
                 if (status != "")
                 {
-                    _findingStatuses[finding.Id] = status.GetFindingStatusFromLabel();
+                    _findingStatuses[finding.Id] = FindingHelpers.GetFindingStatusFromLabel(status);
                 }
 
                 if (note != "")

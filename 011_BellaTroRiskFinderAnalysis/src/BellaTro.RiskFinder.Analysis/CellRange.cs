@@ -156,7 +156,7 @@ namespace BellaTro.RiskFinder.Analysis
             return new CellRange(Worksheet, EndRow, EndColumn);
         }
 
-        public IEnumerable<(int row, int column)> GetCells(int? maxRow = null, int? maxColumn = null)
+        public IEnumerable<(int Row, int Column)> GetCells(int? maxRow = null, int? maxColumn = null)
         {
             var endRow = maxRow != null ? Math.Min(maxRow.Value, EndRow) : EndRow;
             var endColumn = maxColumn != null ? Math.Min(maxColumn.Value, EndColumn) : EndColumn;
@@ -171,7 +171,7 @@ namespace BellaTro.RiskFinder.Analysis
 
         public IEnumerable<CellRange> GetAllCells()
         {
-            return GetCells().Select(cell => new CellRange(Worksheet, cell.row, cell.column));
+            return GetCells().Select(cell => new CellRange(Worksheet, cell.Row, cell.Column));
         }
 
         public string ToString(bool includeWorksheet)

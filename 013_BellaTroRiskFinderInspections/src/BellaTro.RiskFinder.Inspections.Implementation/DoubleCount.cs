@@ -77,7 +77,7 @@ public class DoubleCount : FormulaInspection
                     new DoubleCountResult
                     {
                         Location = formulaCell,
-                        References = references.Where(x => usedCells.Any(y => y.Overlaps(x))).ToList(),
+                        References = references.Where(x => usedCells.Any(y => y.Overlaps(x.CellRange))).ToList(),
                         UsedCells = overlap.GetNonOverlappingRanges().OrderBy(x => x.StartRow).ToList(),
                         Subtotals = subTotalIndexes.GetNonOverlappingRanges().OrderBy(x => x.StartRow).ToList(),
                         Function = _acceptedFunctions[formulaGroup.FunctionName],
@@ -226,13 +226,13 @@ public class DoubleCount : FormulaInspection
 
     private IEnumerable<DoubleCountFinding> GenerateFindings(List<DoubleCountResult> results, WorksheetFormula formula)
     {
-        foreach (var resultGroup in results.GroupCellResults())
+        foreach (var resultGroup in InspectionHelper.GroupCellResults(results))
         {
             var location = resultGroup.Key;
 
             var result = resultGroup.First();
             var (formulaString, formulaParser) = formula.GetLocationFormula(location.GetFirstCell(), _workbook);
-            var formulaHighlights = formulaParser.GetReferenceHighlights(result.References.Select(x => x.ReferenceIndex));
+            var formulaHighlights = FormulaHighlighter.GetReferenceHighlights(formulaParser, result.References.Select(x => x.ReferenceIndex));
 
             var finding = new DoubleCountFinding()
             {
@@ -258,8 +258,8 @@ public class DoubleCount : FormulaInspection
     {
         return frequency switch
         {
-            <= 2 => FindingLevel.Low,
-            _ => FindingLevel.Medium,
+            <= 2 => FindingLevel.Observation,
+            _ => FindingLevel.Weakness,
         };
     }
 
@@ -272,14 +272,14 @@ public class DoubleCount : FormulaInspection
         {
             text = Texts.DoubleCountTexts.LocationText1
                 .Replace("{{Result}}", result.Subtotals is [{CellCount: 1}] ? "result" : "results")
-                .Replace("{{Subtotals}}", result.Subtotals.ToPrettyCommas(cellRange => _workbook.GoToCell(cellRange).ToString()));
+                .Replace("{{Subtotals}}", result.Subtotals.ToPrettyCommas(cellRange => RalbevelLink.GoToCell(_workbook, cellRange).ToString()));
         }
         else
         {
             text = Texts.DoubleCountTexts.LocationText2.Replace("{Function}", result.Function == "SUM" ? "sum" : result.Function + " function");
         }
 
-        return text.Replace("{{UsedCells}}", result.UsedCells.ToPrettyCommas(cellRange => _workbook.GoToCell(cellRange, isOtherSheet: cellRange.Worksheet != result.Location.Worksheet).ToString()));
+        return text.Replace("{{UsedCells}}", result.UsedCells.ToPrettyCommas(cellRange => RalbevelLink.GoToCell(_workbook, cellRange, includeWorksheet: cellRange.Worksheet != result.Location.Worksheet).ToString()));
     }
 
     private string GetImprovementText(DoubleCountResult result)

@@ -64,7 +64,7 @@ public class VolatileFunction : WorkbookInspection
 
     private FindingLevel GetFindingLevel(bool manualCalculateDateFunction)
     {
-        return !manualCalculateDateFunction ? FindingLevel.Information : FindingLevel.Warning;
+        return !manualCalculateDateFunction ? FindingLevel.Observation : FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

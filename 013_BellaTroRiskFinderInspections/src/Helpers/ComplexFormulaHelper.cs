@@ -11,7 +11,7 @@ public static class ComplexFormulaHelper
     public static FindingLevel? IsLongFormula(WorksheetFormula formula)
     {
         if (formula.FormulaLength >= 200)
-            return FindingLevel.Warning;
+            return FindingLevel.Weakness;
 
         return null;
     }
@@ -23,9 +23,9 @@ public static class ComplexFormulaHelper
         switch (nestingLevel)
         {
             case >= 5 and <= 6:
-                return FindingLevel.Warning;
+                return FindingLevel.Weakness;
             case >= 7:
-                return FindingLevel.Critical;
+                return FindingLevel.Risk;
             default:
                 return null;
         }
@@ -38,9 +38,9 @@ public static class ComplexFormulaHelper
         switch (operationCount)
         {
             case >= 8 and <= 9:
-                return FindingLevel.Warning;
+                return FindingLevel.Weakness;
             case >= 10:
-                return FindingLevel.Critical;
+                return FindingLevel.Risk;
             default:
                 return null;
         }        
@@ -53,9 +53,9 @@ public static class ComplexFormulaHelper
         switch (referenceCount)
         {
             case >= 10 and <= 19:
-                return FindingLevel.Warning;
+                return FindingLevel.Weakness;
             case >= 20:
-                return FindingLevel.Critical;
+                return FindingLevel.Risk;
             default:
                 return null;
         }

@@ -63,17 +63,17 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private List<int> GetFormulaHighlights(ParseTreeNode functionNode, ParseTreeNode lastArgumentNode)
         {
-            var highlights = FormulaHighlighter.GetNodeHighlights(functionNode);
+            var highlights = FormulaHighlighter.GetNodeHighlights(new[] { functionNode });
             if (lastArgumentNode != null)
             {
-                highlights.AddRange(FormulaHighlighter.GetNodeHighlights(lastArgumentNode));
+                highlights.AddRange(FormulaHighlighter.GetNodeHighlights(new[] { lastArgumentNode }));
             }
             return highlights;
         }
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Medium;
+            return FindingLevel.Weakness;
         }
 
         private string GetDescriptionText()

@@ -41,8 +41,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         private static FindingLevel GetFindingLevel(CalcModeType calculationMode)
         {
             return calculationMode == CalcModeType.Manual
-                ? FindingLevel.Medium
-                : FindingLevel.Low;
+                ? FindingLevel.Weakness
+                : FindingLevel.Observation;
         }
 
         private string GetDescriptionText()

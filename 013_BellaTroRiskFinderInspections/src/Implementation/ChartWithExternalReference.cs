@@ -86,7 +86,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Medium;
+            return FindingLevel.Weakness;
         }
 
         private string GetDescriptionText()

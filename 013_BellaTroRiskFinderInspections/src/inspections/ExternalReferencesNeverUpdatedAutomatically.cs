@@ -26,7 +26,7 @@ public class ExternalReferencesNeverUpdatedAutomatically : WorkbookInspection
 			ExternalReferencesNeverUpdatedAutomaticallyFinding externalReferencesNeverUpdatedAutomaticallyFinding = new ExternalReferencesNeverUpdatedAutomaticallyFinding
 			{
 				InspectionId = Id,
-				Level = FindingLevel.Normal,
+				Level = FindingLevel.Weakness,
 				DisplayLocation = Path.GetFileName(_workbook.FileName),
 				DescriptionText = GetDescriptionText(),
 				LocationText = GetLocationText(),

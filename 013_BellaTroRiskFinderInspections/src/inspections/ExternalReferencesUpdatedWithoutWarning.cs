@@ -26,7 +26,7 @@ public class ExternalReferencesUpdatedWithoutWarning : WorkbookInspection
 			ExternalReferencesUpdatedWithoutWarningFinding externalReferencesUpdatedWithoutWarningFinding = new ExternalReferencesUpdatedWithoutWarningFinding
 			{
 				InspectionId = Id,
-				Level = FindingLevel.Normal,
+				Level = FindingLevel.Weakness,
 				DisplayLocation = Path.GetFileName(_workbook.FileName),
 				DescriptionText = GetDescriptionText(),
 				LocationText = GetLocationText(),

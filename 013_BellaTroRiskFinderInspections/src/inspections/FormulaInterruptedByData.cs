@@ -27,7 +27,7 @@ public class FormulaInterruptedByData : FormulaInspection
 	{
 		foreach (CellRange formulaRange in formula.FormulaClusters.Where((CellRange x) => x.CellCount > 1))
 		{
-			List<CellRange> list = _analysis.GetCellsWith(CellClassification.ContainsValue, formulaRange);
+			List<CellRange> list = _analysis.GetCellsWith(CellClassification.Data, formulaRange);
 			if (!list.Any() || (from x in list
 				select x.CellCount).Sum() > InterruptedRangeThreshold * (float)formulaRange.CellCount)
 			{
@@ -62,7 +62,7 @@ public class FormulaInterruptedByData : FormulaInspection
 
 	private FindingLevel GetFindingLevel()
 	{
-		return FindingLevel.Normal;
+		return FindingLevel.Weakness;
 	}
 
 	private string GetDescriptionText()

@@ -78,7 +78,7 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 
 	private FindingLevel GetFindingLevel()
 	{
-		return FindingLevel.High;
+		return FindingLevel.Risk;
 	}
 
 	private string GetDescriptionText()

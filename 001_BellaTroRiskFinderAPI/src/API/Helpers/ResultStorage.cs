@@ -14,7 +14,7 @@ namespace BellaTro.RiskFinder.API.Helpers;
 public class ResultStorage
 {
     private readonly ILogger _logger;
-    private static readonly string StorageFolder = Environment.ExpandEnvironmentVariables(@"%AppData%\PerfectXL Risk Finder\results");
+    private static readonly string StorageFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PerfectXL Risk Finder", "results");
 
     public ResultStorage(ILogger<ResultStorage> logger)
     {
@@ -226,7 +226,7 @@ public class ResultStorage
                 case CellFinding _:
                     var cellRanges = location.Split(',').Select(range => new CellRange(range)).ToList();
                     var worksheet = cellRanges[0].Worksheet;
-                    return matchingFindings.OfType<CellFinding>().Where(finding => finding.Worksheet == worksheet && finding.CellRanges.HasOverlap(cellRanges));
+                    return matchingFindings.OfType<CellFinding>().Where(finding => finding.Worksheet == worksheet && CellRangeHelper.HasOverlap(finding.CellRanges, cellRanges));
                 case WorksheetFinding _:
                     return matchingFindings.OfType<WorksheetFinding>().Where(finding => finding.Worksheet == location);
                 case VbaFinding _:

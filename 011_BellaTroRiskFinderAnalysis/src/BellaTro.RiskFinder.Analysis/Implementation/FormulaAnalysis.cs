@@ -84,7 +84,7 @@ public class FormulaAnalysis
             }
         }
 
-        foreach ((ParserReference reference, int index) in formula.ParsedFormula.ParserReferences().WithIndex())
+        foreach (((ParserReference reference, ParseTreeNode referenceNode), int index) in formula.ParsedFormula.ParserReferences().Zip(formula.ParsedFormula.References()).WithIndex())
         {
             // Handle external links
             if (reference.FileName != null)
@@ -130,7 +130,7 @@ public class FormulaAnalysis
                             RegisterCellReference(formula, cellReference);
 
                             // Set relation to function argument
-                            if (referenceMap.TryGetValue(reference.ReferenceNode, out var part))
+                            if (referenceMap.TryGetValue(referenceNode, out var part))
                             {
                                 part.ReferenceIndices.Add(index);
                             }
@@ -150,7 +150,7 @@ public class FormulaAnalysis
                     RegisterDefinedNameReference(formula, definedNameReference);
 
                     // Set relation to function argument
-                    if (referenceMap.TryGetValue(reference.ReferenceNode, out var part1))
+                    if (referenceMap.TryGetValue(referenceNode, out var part1))
                     {
                         part1.ReferenceIndices.Add(index);
                     }
@@ -167,7 +167,7 @@ public class FormulaAnalysis
                         RegisterTableReference(formula, tableReference);
                         
                         // Set relation to function argument
-                        if (referenceMap.TryGetValue(reference.ReferenceNode, out var part2))
+                        if (referenceMap.TryGetValue(referenceNode, out var part2))
                         {
                             part2.ReferenceIndices.Add(index);
                         }

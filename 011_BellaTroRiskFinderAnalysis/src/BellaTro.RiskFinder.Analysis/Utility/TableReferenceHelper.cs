@@ -1,6 +1,5 @@
 using Aspose.Cells;
 using Aspose.Cells.Tables;
-using BellaTro.RiskFinder.Analysis.Extensions;
 
 namespace BellaTro.RiskFinder.Analysis.Utility
 {

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using Aspose.Cells;
 using Aspose.Cells.Drawing;
 using Aspose.Cells.Tables;
+using Range = Aspose.Cells.Range;
 
 namespace BellaTro.RiskFinder.Analysis.Utility;
 

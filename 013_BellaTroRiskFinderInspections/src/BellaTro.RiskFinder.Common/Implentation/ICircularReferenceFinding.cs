@@ -4,7 +4,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation;
 
 public interface ICircularReferenceFinding
 {
-    public List<(string, string)> Locations { get; set; }
+    public List<(string location, string formula)> Locations { get; set; }
 
     public List<string> Formulas { get; set; }
 }

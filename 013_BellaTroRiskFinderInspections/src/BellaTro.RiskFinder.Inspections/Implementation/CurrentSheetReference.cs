@@ -21,10 +21,10 @@ public class CurrentSheetReference : FormulaInspection
 
     public override IEnumerable<Finding> Run(WorksheetFormula formula)
     {
-        var references = formula.ParsedFormula.ParserReferences().Where(x => x.Worksheet == formula.Worksheet && string.IsNullOrEmpty(x.LastWorksheet) && string.IsNullOrEmpty(x.FileName)).ToList();
+        var references = formula.ParsedFormula.ParserReferences().Zip(formula.ParsedFormula.References()).Where(x => x.First.Worksheet == formula.Worksheet && string.IsNullOrEmpty(x.First.LastWorksheet) && string.IsNullOrEmpty(x.First.FileName)).ToList();
         if (references.Any())
         {
-            var highlights = FormulaHighlighter.GetNodeHighlights(references.Select(x => x.ReferenceNode));
+            var highlights = FormulaHighlighter.GetNodeHighlights(references.Select(x => x.Second));
 
             yield return new CurrentSheetReferenceFinding
             {
@@ -51,7 +51,7 @@ public class CurrentSheetReference : FormulaInspection
     }
 
     #region Texts
-    private FindingLevel GetFindingLevel() => FindingLevel.Info;
+    private FindingLevel GetFindingLevel() => FindingLevel.Observation;
     private string GetDescriptionText() => CurrentSheetReferenceTexts.DescriptionText;
     private string GetLocationText() => CurrentSheetReferenceTexts.LocationText;
 

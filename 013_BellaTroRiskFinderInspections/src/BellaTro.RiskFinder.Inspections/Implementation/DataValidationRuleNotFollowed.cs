@@ -27,12 +27,12 @@ public class DataValidationRuleNotFollowed : CellInspection
                     var invalidCells = new CellRangeCollection();
                     if (!dataValidation.IgnoreBlank)
                     {
-                        var legalBlanksMap = _analysis.Worksheets[area.Worksheet].CellMaps[CellClassification.Legal];
+                        var legalBlanksMap = _analysis.Worksheets[area.Worksheet].CellMaps[CellClassification.Empty];
                         invalidCells.Add(legalBlanksMap.GetOverlapWith(area));
                         invalidCells.Add(area.Except(legalBlanksMap.GetDimensions()));
                     }
 
-                    var otherFilledCellRanges = _analysis.GetCellsWith(CellClassification.Modified, area);
+                    var otherFilledCellRanges = _analysis.GetCellsWith(CellClassification.NonEmpty, area);
                     foreach ((int row, int col) in otherFilledCellRanges.SelectMany(cellRange => cellRange.GetCells(null, null)))
                     {
                         bool isValid;
@@ -83,7 +83,7 @@ public class DataValidationRuleNotFollowed : CellInspection
     }
 
     #region Texts
-    private FindingLevel GetFindingLevel() => FindingLevel.Critical;
+    private FindingLevel GetFindingLevel() => FindingLevel.Risk;
     private string GetDescriptionText() => DataValidationRuleNotFollowedTexts.DescriptionText;
 
     private string GetLocationText(List<CellRange> invalidCells)

@@ -34,13 +34,13 @@ public class Date1904SystemEnabled : WorkbookInspection
     }
 
     #region Texts
-    private FindingLevel GetFindingLevel(bool containsDateCells) => containsDateCells ? FindingLevel.Critical : FindingLevel.Warning;
+    private FindingLevel GetFindingLevel(bool containsDateCells) => containsDateCells ? FindingLevel.Risk : FindingLevel.Weakness;
     private string GetDescriptionText() => Date1904SystemEnabledTexts.DescriptionText;
 
     private string GetLocationText()
     {
         return Date1904SystemEnabledTexts.LocationText
-            .Replace("{{OpenAdvancedOptionsButton}}", RalbevelLink.OpenOptions(_workbook, tab: "advanced").ToString("Open options in Excel"));
+            .Replace("{{OpenAdvancedOptionsButton}}", RalbevelLink.OpenOptions(_workbook, section: "advanced").ToString("Open options in Excel"));
     }
 
     private string GetImprovementText(bool containsDateCells)

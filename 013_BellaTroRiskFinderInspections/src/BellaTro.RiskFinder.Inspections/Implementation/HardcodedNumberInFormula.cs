@@ -1,4 +1,5 @@
 using Irony.Parsing;
+using BellaTro.RiskFinder.Analysis;
 using BellaTro.RiskFinder.Analysis.Model;
 using BellaTro.RiskFinder.Analysis.Utility;
 using BellaTro.RiskFinder.Inspections.Helpers;
@@ -95,7 +96,7 @@ public class HardcodedNumberInFormula : FormulaInspection
 
     private FindingLevel GetFindingLevel(List<double> numbers)
     {
-        return numbers.Any(x => !CommonNumbers.Contains(x)) ? FindingLevel.Risk : FindingLevel.Issue;
+        return numbers.Any(x => !CommonNumbers.Contains(x)) ? FindingLevel.Risk : FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()
@@ -160,7 +161,7 @@ public class HardcodedNumberInFormula : FormulaInspection
             TaskText = Texts.HardcodedNumberInFormulaTexts.PromptTaskText,
             Label = "Extract hardcoded numbers",
             Groups = list.GroupBy(x => x.number, x => x.cellRange).Select(GetPromptGroup).ToList(),
-            ItemsFormat = PromptItemsFormat.BulletList
+            ItemsFormat = PromptItemsFormat.List
         };
     }
 

@@ -42,7 +42,7 @@ public class HiddenColumns : WorksheetInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Warning;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

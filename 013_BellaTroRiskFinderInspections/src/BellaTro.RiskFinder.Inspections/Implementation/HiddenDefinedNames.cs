@@ -37,7 +37,7 @@ public class HiddenDefinedNames : WorkbookInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Issue;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

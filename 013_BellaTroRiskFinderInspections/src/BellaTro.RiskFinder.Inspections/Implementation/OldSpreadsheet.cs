@@ -58,7 +58,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
       private FindingLevel GetFindingLevel()
       {
-         return FindingLevel.Warning;
+         return FindingLevel.Weakness;
       }
 
       private string GetDescriptionText()

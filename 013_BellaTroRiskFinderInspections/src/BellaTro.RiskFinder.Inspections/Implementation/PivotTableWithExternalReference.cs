@@ -71,7 +71,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
       
       private FindingLevel GetFindingLevel(bool isDataConnection)
       {
-         return isDataConnection ? FindingLevel.Risk : FindingLevel.Warning;
+         return isDataConnection ? FindingLevel.Risk : FindingLevel.Weakness;
       }
 
       private string GetDescriptionText()

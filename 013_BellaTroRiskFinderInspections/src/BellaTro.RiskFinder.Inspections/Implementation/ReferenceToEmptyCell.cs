@@ -139,9 +139,9 @@ public class ReferenceToEmptyCell : FormulaInspection
             return value;
         }
 
-        var emptyCellMap = _analysis.Worksheets[reference.Worksheet].CellMaps[CellClassification.Completely];
+        var emptyCellMap = _analysis.Worksheets[reference.Worksheet].CellMaps[CellClassification.Empty];
         var filledCellMap = _analysis.Worksheets[reference.Worksheet]
-            .CellMaps[CellClassification.FilledOrReferenced];
+            .CellMaps[CellClassification.NonEmpty];
 
         List<CellRange> result;
         if (reference.IsColumnReference || reference.IsRowReference)
@@ -282,8 +282,8 @@ public class ReferenceToEmptyCell : FormulaInspection
     private static FindingLevel GetFindingLevel(CellRangeCollection referencedEmptyCells, bool isSingleCellReference)
     {
         return referencedEmptyCells.CellCount <= 1 && !isSingleCellReference
-            ? FindingLevel.Information
-            : FindingLevel.Warning;
+            ? FindingLevel.Observation
+            : FindingLevel.Weakness;
     }
 
     private static string GetDescriptionText()

@@ -89,9 +89,9 @@ public class ReferenceToMergedCell : FormulaInspection
     {
         if (formula.References.SelectMany(x => x.Value.GetCellRanges()).Any(IsRiskyMergedRangeReference))
         {
-            return FindingLevel.Warning;
+            return FindingLevel.Weakness;
         }
-        return FindingLevel.Info;
+        return FindingLevel.Observation;
     }
 
     // Lookups to a secondary cell in a merged range can result in wrong values.

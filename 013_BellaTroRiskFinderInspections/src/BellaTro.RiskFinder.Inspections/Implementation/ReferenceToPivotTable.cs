@@ -109,7 +109,7 @@ public class ReferenceToPivotTable : FormulaInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Info;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()

@@ -103,7 +103,7 @@ public partial class SensitiveData(Workbook workbook, ExcelAnalysis analysis) : 
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Info;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()
@@ -164,10 +164,10 @@ public partial class SensitiveData(Workbook workbook, ExcelAnalysis analysis) : 
     private static readonly Dictionary<string, CellClassification> SensitiveDataTypes =
         new()
         {
-            { "Credit card number", CellClassification.CreditCardNumber },
-            { "Document number", CellClassification.DocumentNumber },
-            { "Email address", CellClassification.EmailAddress },
-            { "IBAN number", CellClassification.IBANNumber },
-            { "Phone number", CellClassification.PhoneNumber }
+            { "Credit card number", CellClassification.SensitiveDataCreditcard },
+            { "Document number", CellClassification.SensitiveDataDocument },
+            { "Email address", CellClassification.SensitiveDataEmail },
+            { "IBAN number", CellClassification.SensitiveDataIban },
+            { "Phone number", CellClassification.SensitiveDataPhone }
         };
 }

@@ -97,7 +97,7 @@ public class UnnecessarySpace(Workbook workbook, ExcelAnalysis analysis) : CellI
     }
 
     private FindingLevel GetFindingLevel(int referencedCellCount) =>
-        referencedCellCount > 0 ? FindingLevel.Warning : FindingLevel.Info;
+        referencedCellCount > 0 ? FindingLevel.Weakness : FindingLevel.Observation;
 
     private string GetDescriptionText() => UnnecessarySpaceTexts.DescriptionText;
 
@@ -153,7 +153,7 @@ public class UnnecessarySpace(Workbook workbook, ExcelAnalysis analysis) : CellI
         }
 
         text = text.Replace("{AtIn}",
-                unnecessarySpaceType == UnnecessarySpaceType.SingleSpace ||
+                unnecessarySpaceType == UnnecessarySpaceType.StartSpace ||
                 unnecessarySpaceType == UnnecessarySpaceType.EndSpace
                     ? "at"
                     : "in")
@@ -172,7 +172,7 @@ public class UnnecessarySpace(Workbook workbook, ExcelAnalysis analysis) : CellI
     private string GetImprovementText(CellRangeCollection locations)
     {
         var containsFormulas = locations.Any(location => _analysis.HasCellsWith(CellClassification.Formula, location));
-        var containsConstants = locations.Any(location => _analysis.HasCellsWith(CellClassification.Constant, location));
+        var containsConstants = locations.Any(location => _analysis.HasCellsWith(CellClassification.Data, location));
 
         if (containsFormulas)
             return UnnecessarySpaceTexts.ImprovementText1;

@@ -1,5 +1,6 @@
 using Aspose.Cells;
 using BellaTro.RiskFinder.Analysis;
+using BellaTro.RiskFinder.Analysis.Model;
 using BellaTro.RiskFinder.Analysis.Utility;
 using BellaTro.RiskFinder.Inspections.Helpers;
 using BellaTro.RiskFinder.Inspections.Model;
@@ -39,7 +40,7 @@ public class UnusedDefinedNames(Workbook workbook, ExcelAnalysis analysis) : Wor
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Note;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()

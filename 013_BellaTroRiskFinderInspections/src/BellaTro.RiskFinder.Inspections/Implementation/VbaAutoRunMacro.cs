@@ -109,9 +109,9 @@ public class VbaAutoRunMacro(Workbook workbook, ExcelAnalysis analysis) : VbaIns
     private bool IsAutoRunMacro(string procedureName, VbaModuleType vbaModuleType)
     {
         if (AutoRunMacros.ContainsKey(procedureName))
-            if ((procedureName.StartsWith("Auto_") && vbaModuleType == VbaModuleType.Standard)
-                || (procedureName.StartsWith("Workbook_") && vbaModuleType == VbaModuleType.WorkBook)
-                || (procedureName.StartsWith("Worksheet_") && vbaModuleType == VbaModuleType.WorkSheet))
+            if ((procedureName.StartsWith("Auto_") && vbaModuleType == VbaModuleType.Module)
+                || (procedureName.StartsWith("Workbook_") && vbaModuleType == VbaModuleType.Workbook)
+                || (procedureName.StartsWith("Worksheet_") && vbaModuleType == VbaModuleType.Worksheet))
                 return true;
 
         return false;

@@ -4,7 +4,6 @@ using BellaTro.RiskFinder.Analysis.Model;
 using BellaTro.RiskFinder.Analysis.Utility;
 using BellaTro.RiskFinder.Inspections.Helpers;
 using BellaTro.RiskFinder.Inspections.Model;
-using BellaTro.RiskFinder.Inspections.Structures.Agnostic;
 using BellaTro.RiskFinder.Inspections.Texts;
 using BellaTro.RiskFinder.Model;
 using BellaTro.RiskFinder.Model.Findings;
@@ -68,7 +67,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Low;
+            return FindingLevel.Observation;
         }
 
         private string GetDescriptionText()

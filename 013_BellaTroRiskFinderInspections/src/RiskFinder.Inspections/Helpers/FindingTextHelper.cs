@@ -16,7 +16,7 @@ public static class FindingTextHelper
 	/// <param name="valuesForRow">Function how to get values given a row item.</param>
 	/// <typeparam name="T">Input item type.</typeparam>
 	/// <returns>Complete md table.</returns>
-	public static string CreateTable<T>(IEnumerable<T> items, IReadOnlyList<string> headers, Func<T, IEnumerable<string>> valuesForRow)
+	public static string CreateTable<T>(this IEnumerable<T> items, IReadOnlyList<string> headers, Func<T, IEnumerable<string>> valuesForRow)
 	{
 		var headersText = string.Join("|", headers);
 		var headerDividersText = string.Join("|", headers.Select(_ => "---"));
@@ -44,7 +44,7 @@ public static class FindingTextHelper
 		return text;
 	}
 
-	public static string CreateDefinedNamesTable(Workbook workbook, IEnumerable<Name> names)
+	public static string CreateDefinedNamesTable(this Workbook workbook, IEnumerable<Name> names)
 	{
 		string[] headers = new[] { "Name", "Formula", "Value", "Scope" };
 
@@ -70,7 +70,7 @@ public static class FindingTextHelper
 		return "\n\n> Make sure to apply adjustments to all formulas in " + formulaRangesText + ".";
 	}
 
-	public static string ToPrettyCommas<T>(IReadOnlyList<T> items, Func<T, string> stringSelector)
+	public static string ToPrettyCommas<T>(this IReadOnlyList<T> items, Func<T, string> stringSelector)
 	{
 		string PrefixSelector(int x)
 		{
@@ -90,7 +90,7 @@ public static class FindingTextHelper
 		return builder.ToString();
 	}
 
-	public static string ToPrettyCommas(IReadOnlyList<string> items)
+	public static string ToPrettyCommas(this IReadOnlyList<string> items)
 	{
 		return ToPrettyCommas(items, x => x);
 	}

@@ -49,6 +49,6 @@ public class FormulaHighlighter
 
 	public static List<int> GetReferenceHighlights(FormulaAnalyzer formula, IEnumerable<int> referenceIndices)
 	{
-		return GetNodeHighlights(formula.ParserReferences().SelectItems(referenceIndices).Select(x => x.ReferenceNode));
+		return GetNodeHighlights(formula.References().SelectItems(referenceIndices));
 	}
 }

@@ -27,7 +27,7 @@ namespace BellaTro.RiskFinder.Inspections.Helpers
 					var formula = _analysis.GetFormula(cellFinding.FirstCell);
 					if (formula == null)
 					{
-						yield return new FindingGroup(finding);
+						yield return new FindingGroup(new[] { finding });
 						continue;
 					}
 
@@ -42,7 +42,7 @@ namespace BellaTro.RiskFinder.Inspections.Helpers
 				}
 				else
 				{
-					yield return new FindingGroup(finding);
+					yield return new FindingGroup(new[] { finding });
 				}
 			}
 

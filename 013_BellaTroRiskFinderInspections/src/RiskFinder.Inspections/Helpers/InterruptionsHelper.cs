@@ -17,11 +17,11 @@ public static class InterruptionsHelper
 	{
 		switch (block?.Orientation)
 		{
-			case BlockOrientation.SideBySide when formulaRange.IsVerticalRange():
-			case BlockOrientation.SideBySide when formulaRange.IsUniformRange() &&
+			case BlockOrientation.Horizontal when formulaRange.IsVerticalRange():
+			case BlockOrientation.Horizontal when formulaRange.IsUniformRange() &&
 			                                      interruptedRanges.All(x => x.IsHorizontalRange() && x.ColumnCount == formulaRange.ColumnCount):
-			case BlockOrientation.Downwards when formulaRange.IsHorizontalRange():
-			case BlockOrientation.Downwards when formulaRange.IsUniformRange() &&
+			case BlockOrientation.Vertical when formulaRange.IsHorizontalRange():
+			case BlockOrientation.Vertical when formulaRange.IsUniformRange() &&
 			                                     interruptedRanges.All(x => x.IsVerticalRange() && x.RowCount == formulaRange.RowCount):
 				return true;
 			default:

@@ -28,7 +28,7 @@ namespace BellaTro.RiskFinder.Inspections.Helpers
 		{
 			foreach (var group in findings.Cast<FormulaInterruptedFinding>().GroupBy(x => _analysis.GetBlock(x.FirstCell)))
 			{
-				var groupFindings = group.Key.Orientation == BlockOrientation.Downwards
+				var groupFindings = group.Key.Orientation == BlockOrientation.Vertical
 					? group.OrderBy(x => x.FormulaRange.StartColumn).ThenBy(x => x.FormulaRange.StartRow).ToList()
 					: group.OrderBy(x => x.FormulaRange.StartRow).ThenBy(x => x.FormulaRange.StartColumn).ToList();
 				yield return new FindingGroup(groupFindings);

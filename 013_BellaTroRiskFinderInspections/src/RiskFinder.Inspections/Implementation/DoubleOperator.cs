@@ -153,10 +153,10 @@ public class DoubleOperator : FormulaInspection
     {
         if (operators.Any(x => x.Contains("--")))
         {
-            return FindingLevel.Low;
+            return FindingLevel.Observation;
         }
 
-        return FindingLevel.Medium;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

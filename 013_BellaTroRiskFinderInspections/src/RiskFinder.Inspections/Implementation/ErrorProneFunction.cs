@@ -75,7 +75,7 @@ public class ErrorProneFunction : WorkbookInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Medium;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

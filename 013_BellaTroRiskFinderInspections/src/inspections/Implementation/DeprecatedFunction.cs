@@ -119,7 +119,7 @@ public class DeprecatedFunction : WorkbookInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Error;
+        return FindingLevel.Risk;
     }
 
     private string GetDescriptionText()

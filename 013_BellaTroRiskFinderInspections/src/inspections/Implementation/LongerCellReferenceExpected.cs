@@ -161,9 +161,9 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         {
             switch (series.CellType)
             {
-                case BlockSeriesType.Value:
+                case BlockSeriesType.Data:
                     // Value cells need the same style and a data type
-                    return series.DataType != BlockSeriesType.Empty && series.Styles.Count == 1;
+                    return series.DataType != BlockSeriesType.Mixed && series.Styles.Count == 1;
                 case BlockSeriesType.Formula:
                     // If they have the same formula they should be similar
                     return series.Formulas.Count == 1;
@@ -218,7 +218,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
 
             var differences = expectedRange.Except(referencedRange);
-            if (differences.All(cellRange => _analysis.HasCellsWith(CellClassification.Value, cellRange)))
+            if (differences.All(cellRange => _analysis.HasCellsWith(CellClassification.Empty, cellRange)))
             {
                 return true;
             }
@@ -229,7 +229,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private IEnumerable<Finding> GenerateFindings(List<LongerCellReferenceExpectedResult> allResults, WorksheetFormula formula)
         {
-            foreach (var group in allResults.GroupCellResults())
+            foreach (var group in InspectionHelper.GroupCellResults(allResults))
             {
                 var cellRange = group.Key;
                 var results = group
@@ -265,8 +265,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         private FindingLevel GetFindingLevel(List<LongerCellReferenceExpectedResult> results)
         {
             if (results.All(x => x.IsSmallRange()))
-                return FindingLevel.Info;
-            return FindingLevel.Warning;
+                return FindingLevel.Observation;
+            return FindingLevel.Weakness;
         }
 
         private string GetDescriptionText()
@@ -343,7 +343,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         private PromptGroup GetPromptGroup(IGrouping<(CellRange referencedRange, CellRange expectedRange), CellRange> group)
         {
             var (referenced, expected) = group.Key;
-            return new PromptGroup($"**{referenced}** (expected: **{expected}**)", items: group.Select(cellRange => new PromptItem($"At **{cellRange}**, the reference **{referenced}** (expected: **{expected}**).", $"**{cellRange}**", issue: true)
+            return new PromptGroup($"**{referenced}** (expected: **{expected}**)", items: group.Select(cellRange => new PromptItem($"At **{cellRange}**, the reference **{referenced}** (expected: **{expected}**).", $"**{cellRange}**", true)
             {
                 CellCount = cellRange.CellCount
             }).ToList());
@@ -366,7 +366,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                     key => (referencedRange: key.Item2, expectedRange: key.Item3),
                     element => element.Item1)
                 .Select(GetPromptGroup).ToList(),
-                ItemsFormat = PromptItemsFormat.Groupwise,
+                ItemsFormat = PromptItemsFormat.List,
             };
         }
 

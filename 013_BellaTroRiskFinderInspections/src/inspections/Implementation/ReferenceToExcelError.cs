@@ -5,7 +5,6 @@ using BellaTro.RiskFinder.Analysis.Utility;
 using BellaTro.RiskFinder.Inspections.Helpers;
 using BellaTro.RiskFinder.Inspections.Model;
 using BellaTro.RiskFinder.Inspections.Texts;
-using BellaTro.RiskFinder.Model.Extensions;
 using BellaTro.RiskFinder.Model.Findings;
 
 namespace BellaTro.RiskFinder.Inspections.Implementation;
@@ -104,7 +103,7 @@ public class ReferenceToExcelError : CellInspection
             var formulaHighlights = FormulaHighlighter.GetReferenceHighlights(formulaAnalyzer, errorReferences.Select(x => x.ReferenceIndex));
 
             var formulaRanges = groupedReferenceToExcelErrorResults.Select(x => x.Formula).Distinct()
-                .SelectMany(x => x.Locations).Where(x => errorRanges.Any(y => x.HasCrossingWith(y))).ToList();
+                .SelectMany(x => x.Locations).Where(x => errorRanges.Any(y => x.Overlaps(y))).ToList();
 
             yield return new ReferenceToExcelErrorFinding
             {
@@ -121,7 +120,7 @@ public class ReferenceToExcelError : CellInspection
     
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Warning;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()

@@ -11,7 +11,6 @@ using BellaTro.RiskFinder.API.Helpers;
 using BellaTro.RiskFinder.API.Import;
 using BellaTro.RiskFinder.API.Models;
 
-using BellaTro.RiskFinder.Analysis.Inspections;
 using BellaTro.RiskFinder.Engine.IO;
 
 namespace BellaTro.RiskFinder.API.Endpoints;

@@ -14,7 +14,7 @@ public class SpreadsheetFormula : Formula
         References = new List<IReference>();
     }
 
-    public override IEnumerable<(ExcelObjectType Type, string Address)> GetLocations()
+    public override IEnumerable<(ExcelObjectType ObjectType, string Location)> GetLocations()
     {
         yield return (LocationType, LocationName);
     }

@@ -23,7 +23,7 @@ public class WorksheetFormula : Formula
         IsArrayFormula = isArrayFormula;
     }
 
-    public override IEnumerable<(ExcelObjectType Type, string Address)> GetLocations()
+    public override IEnumerable<(ExcelObjectType ObjectType, string Location)> GetLocations()
     {
         return Locations.Select(location => (LocationType, location.ToString()));
     }

@@ -22,7 +22,7 @@ public class ObjectAnalysis
     {
         _result = new ObjectAnalysisResult
         {
-            ExternalConnections = new ExternalConnectionCollection(_workbook.DataConnections),
+            ExternalConnections = new Model.ExternalConnectionCollection(_workbook.DataConnections),
             Formulas = [],
         };
 

@@ -10,14 +10,14 @@ namespace BellaTro.RiskFinder.Analysis.Utility
     /// </summary>
     public static class CellRangeHelper
     {
-        public static IEnumerable<CellRange> GetNonOverlappingRanges(IEnumerable<CellRange> cellRanges) => new CellRangeCollection { cellRanges };
+        public static IEnumerable<CellRange> GetNonOverlappingRanges(this IEnumerable<CellRange> cellRanges) => new CellRangeCollection { cellRanges };
 
-        public static CellRange GetBoundingRanges(IEnumerable<CellRange> cellRanges) =>
+        public static CellRange GetBoundingRanges(this IEnumerable<CellRange> cellRanges) =>
             cellRanges.Aggregate((x1, x2) => x1.Bounding(x2));
 
-        public static bool HasOverlap(IEnumerable<CellRange> cellRanges1, IEnumerable<CellRange> cellRanges2) => cellRanges1.Any(x => cellRanges2.Any(x.Overlaps));
+        public static bool HasOverlap(this IEnumerable<CellRange> cellRanges1, IEnumerable<CellRange> cellRanges2) => cellRanges1.Any(x => cellRanges2.Any(x.Overlaps));
 
-        public static IEnumerable<(CellRange location, T key)> GroupByConsecutiveCells<T>(IEnumerable<IGrouping<T, CellRange>> groupedCellRanges) => groupedCellRanges
+        public static IEnumerable<(CellRange location, T key)> GroupByConsecutiveCells<T>(this IEnumerable<IGrouping<T, CellRange>> groupedCellRanges) => groupedCellRanges
             .SelectMany(result => GetNonOverlappingRanges(result)
                 .Select(location => (location, result.Key)))
             .OrderBy(x => x.location.StartRow);

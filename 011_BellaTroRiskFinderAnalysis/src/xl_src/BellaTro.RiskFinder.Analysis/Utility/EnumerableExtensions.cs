@@ -68,5 +68,14 @@ namespace BellaTro.RiskFinder.Analysis.Utility
         {
             return items.Select((item, index) => (item, index));
         }
+
+        /// <summary>
+        /// Get the items at the given indexes of the source, in the order of the source.
+        /// </summary>
+        public static IEnumerable<T> SelectItems<T>(this IEnumerable<T> items, IEnumerable<int> indexes)
+        {
+            var indexSet = indexes.ToHashSet();
+            return items.Where((item, index) => indexSet.Contains(index));
+        }
     }
 }

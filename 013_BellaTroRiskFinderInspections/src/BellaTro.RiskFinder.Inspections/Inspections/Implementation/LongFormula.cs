@@ -23,7 +23,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         {
             var complexFormulaResult = new ComplexFormulaResult(formula);
 
-            if (complexFormulaResult.LongFormula is FindingLevel.Warning &&
+            if (complexFormulaResult.LongFormula is FindingLevel.Weakness &&
                 complexFormulaResult.ManyNestedFunctions is null && 
                 complexFormulaResult.ManyReferences is null && 
                 complexFormulaResult.ManyOperations is null 

@@ -26,8 +26,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
             
             if (result.ManyNestedFunctions switch
                 {
-                    FindingLevel.Error => true,
-                    FindingLevel.Warning when result is { ManyOperations: not FindingLevel.Error, ManyReferences: not FindingLevel.Error } => true,
+                    FindingLevel.Risk => true,
+                    FindingLevel.Weakness when result is { ManyOperations: not FindingLevel.Risk, ManyReferences: not FindingLevel.Risk } => true,
                     _ => false
                 })
             {

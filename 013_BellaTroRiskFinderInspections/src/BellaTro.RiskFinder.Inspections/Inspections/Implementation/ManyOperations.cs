@@ -25,8 +25,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
             if (result.ManyOperations switch
                 {
-                    FindingLevel.Error when result is { ManyNestedFunctions: not FindingLevel.Error } => true,
-                    FindingLevel.Warning when result is { ManyNestedFunctions: not (FindingLevel.Error or FindingLevel.Warning), ManyReferences: not FindingLevel.Error } => true,
+                    FindingLevel.Risk when result is { ManyNestedFunctions: not FindingLevel.Risk } => true,
+                    FindingLevel.Weakness when result is { ManyNestedFunctions: not (FindingLevel.Risk or FindingLevel.Weakness), ManyReferences: not FindingLevel.Risk } => true,
                     _ => false
                 })
             {

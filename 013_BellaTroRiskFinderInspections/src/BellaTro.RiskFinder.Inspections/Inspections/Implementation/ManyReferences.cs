@@ -25,12 +25,12 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
             
             if (result.ManyReferences switch
                 {
-                    FindingLevel.Error when result is { ManyNestedFunctions: not FindingLevel.Error, ManyOperations: not FindingLevel.Error } => true,
-                    FindingLevel.Warning when result is { ManyNestedFunctions: not (FindingLevel.Error or FindingLevel.Warning), ManyOperations: not (FindingLevel.Error or FindingLevel.Warning) } => true,
+                    FindingLevel.Risk when result is { ManyNestedFunctions: not FindingLevel.Risk, ManyOperations: not FindingLevel.Risk } => true,
+                    FindingLevel.Weakness when result is { ManyNestedFunctions: not (FindingLevel.Risk or FindingLevel.Weakness), ManyOperations: not (FindingLevel.Risk or FindingLevel.Weakness) } => true,
                     _ => false
                 })
             {
-                var referenceNodes = formula.ParsedFormula.ParserReferences().Select(x => x.ReferenceNode);
+                var referenceNodes = formula.ParsedFormula.References();
                 var formulaHighlights = FormulaHighlighter.GetNodeHighlights(referenceNodes);
 
                 yield return new ManyReferencesFinding

@@ -144,8 +144,8 @@ public class ExcelError : CellInspection
             IEnumerable<Finding> findings = objectType switch
             {
                 Model.ExcelObjectType.Chart => GetChartErrors(formulaGroup, "#REF!"),
-                Model.ExcelObjectType.ConditionalFormat => GetConditionalFormatErrors(formulaGroup, "#REF!"),
-                Model.ExcelObjectType.DataValidation => GetDataValidationErrors(formulaGroup, "#REF!"),
+                Model.ExcelObjectType.ConditionalFormatRule => GetConditionalFormatErrors(formulaGroup, "#REF!"),
+                Model.ExcelObjectType.DataValidationRule => GetDataValidationErrors(formulaGroup, "#REF!"),
                 Model.ExcelObjectType.DefinedName => GetDefinedNameErrors(formulaGroup, "#REF!"),
                 Model.ExcelObjectType.Picture => GetPictureErrors(formulaGroup, "#REF!"),
                 _ => Enumerable.Empty<Finding>()
@@ -238,15 +238,15 @@ public class ExcelError : CellInspection
         return finding switch
         {
             // A cell that has an error value without a formula is probably hardcoded
-            ExcelErrorCellFinding => FindingLevel.Warning,
+            ExcelErrorCellFinding => FindingLevel.Weakness,
             // If the formula is just the error, it's hardcoded, otherwise it's a formula with a hardcoded error. Only in
             // #REF! cases a hardcoded error can be the effect of another error
             ExcelErrorFormulaFinding { Formula: var formula, ErrorType: var errorType } when formula.Equals("=" + errorType) && errorType != "#REF!"
-                => FindingLevel.Warning,
+                => FindingLevel.Weakness,
             // Conditional format findings are very general and mostly encompass all of a sheet or such, therefore
             // the level should not be higher than a warning
-            ExcelErrorConditionalFormatFinding => FindingLevel.Warning,
-            _ => FindingLevel.Notification
+            ExcelErrorConditionalFormatFinding => FindingLevel.Weakness,
+            _ => FindingLevel.Observation
         };
     }
 
@@ -279,12 +279,12 @@ public class ExcelError : CellInspection
                 {
                     text = ExcelErrorTexts.LocationText5.Replace("{RangeRanges}", excelErrorFormulaFinding.FormulaRanges.Count == 1 ? "range" : "ranges")
                         .Replace("{{FormulaLocations}}", excelErrorFormulaFinding.FormulaRanges.ToPrettyCommas(location =>
-                            RalbevelLink.GoToCell(_workbook, location, allowWorkbookEmbed: false).ToString()));
+                            RalbevelLink.GoToCell(_workbook, location, includeWorksheet: false).ToString()));
                 }
                 else
                 {
                     text = ExcelErrorTexts.LocationText6.Replace("{{FormulaLocationsTable}}", FindingTextHelper.CreateTable(excelErrorFormulaFinding.FormulaRanges,
-                        new string[] { "Formula range" }, cellRange => new string[] { RalbevelLink.GoToCell(_workbook, cellRange, allowWorkbookEmbed: false).ToString() }));
+                        new string[] { "Formula range" }, cellRange => new string[] { RalbevelLink.GoToCell(_workbook, cellRange, includeWorksheet: false).ToString() }));
                 }
 
                 text = text.Replace("{ErrorCount}", excelErrorFormulaFinding.ErrorCount.ToString())
@@ -304,14 +304,14 @@ public class ExcelError : CellInspection
 
                 CellRange location = excelErrorConditionalFormatFinding.CellRanges.GetBoundingRanges();
                 text = text.Replace("{ErrorType}", excelErrorConditionalFormatFinding.ErrorType)
-                    .Replace("{{CellRange}}", RalbevelLink.GoToCell(_workbook, location, allowWorkbookEmbed: false).ToString());
+                    .Replace("{{CellRange}}", RalbevelLink.GoToCell(_workbook, location, includeWorksheet: false).ToString());
 
                 break;
             case ExcelErrorDataValidationFinding excelErrorDataValidationFinding:
                 text = excelErrorDataValidationFinding.CellRanges.Count == 1 ? ExcelErrorTexts.LocationText12 : ExcelErrorTexts.LocationText13;
 
                 text = text.Replace("{ErrorType}", excelErrorDataValidationFinding.ErrorType)
-                    .Replace("{{CellRange}}", RalbevelLink.OpenDataValidation(_workbook, excelErrorDataValidationFinding.FirstCellRange, allowWorkbookEmbed: false).ToString());
+                    .Replace("{{CellRange}}", RalbevelLink.OpenDataValidation(_workbook, excelErrorDataValidationFinding.FirstCellRange, includeWorksheet: false).ToString());
 
                 break;
         }
@@ -384,7 +384,7 @@ public class ExcelError : CellInspection
             TaskText = taskText,
             Label = "Resolve Excel errors",
             Groups = new List<PromptGroup>() { GetPromptGroup(finding.ErrorType, new[] { finding }) },
-            ItemsFormat = PromptItemsFormat.Markdown,
+            ItemsFormat = PromptItemsFormat.List,
             IsSingleSelection = true
         };
     }
@@ -439,14 +439,14 @@ public class ExcelError : CellInspection
     private PromptItem GetCellRangePromptItem(string errorType, CellRange cellRange)
     {
         string errorText = cellRange.CellCount == 1 ? "error" : "errors";
-        return new PromptItem(description: $"**{errorType}** {errorText} at **{cellRange}**", location: $"**{cellRange}**", isLocationMarkdown: true)
+        return new PromptItem($"**{errorType}** {errorText} at **{cellRange}**", $"**{cellRange}**", true)
         {
             CellCount = cellRange.CellCount
         };
     }
 
     private PromptItem GetObjectPromptItem(IExcelErrorFinding finding, string location) =>
-        new("**" + finding.ErrorType + "** in " + location, location, isLocationMarkdown: true);
+        new("**" + finding.ErrorType + "** in " + location, location, true);
     
     public override PromptSuggestion GetInspectionPromptSuggestion(List<Finding> findings)
     {
@@ -458,7 +458,7 @@ public class ExcelError : CellInspection
             TaskText = ExcelErrorTexts.PromptTaskText13,
             Label = "Resolve Excel errors",
             Groups = findings.Cast<IExcelErrorFinding>().GroupBy(finding => finding.ErrorType).Select(group => GetPromptGroup(group.Key, group)).ToList(),
-            ItemsFormat = PromptItemsFormat.Markdown,
+            ItemsFormat = PromptItemsFormat.List,
             IsSingleSelection = true
         };
     }

@@ -41,7 +41,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Info;
+            return FindingLevel.Observation;
         }
 
         private string GetDescriptionText()

@@ -167,7 +167,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         {
             var argumentsToConsider = formulaPart.ReferenceIndices;
             if (RestrictedIfsFunctions.Contains(formulaPart.FunctionName) || RestrictedIfFunctions.Contains(formulaPart.FunctionName))
-                argumentsToConsider = GetRestrictedArguments(formulaPart);
+                argumentsToConsider = GetRestrictedArguments(formulaPart).ToList();
 
             return argumentsToConsider.SelectMany(index => formula.ExtendedReferences.Where(x => x.ReferenceIndex == index));
         }
@@ -222,8 +222,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         private FindingLevel GetFindingLevel(bool hasRiskProneFunction = false)
         {
             if (!hasRiskProneFunction)
-                return FindingLevel.Warning;
-            return FindingLevel.Info;
+                return FindingLevel.Weakness;
+            return FindingLevel.Observation;
         }
 
         private string GetDescriptionText()
@@ -284,7 +284,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
             }
 
             return locationText
-                .Replace("{{CellRangesWithNumberStoredAsText}}", referencedCells.ToPrettyCommas(cellRange => RalbevelLink.GoToCell(_workbook, cellRange, displayTab: cellRange.Worksheet != worksheet).ToString()))
+                .Replace("{{CellRangesWithNumberStoredAsText}}", referencedCells.ToPrettyCommas(cellRange => RalbevelLink.GoToCell(_workbook, cellRange, includeWorksheet: cellRange.Worksheet != worksheet).ToString()))
                 .Replace("{{CellRangesWithNumberStoredAsTextTable}}", FindingTextHelper.CreateTable(referencedCells, new[] { "Cells with numeric text" }, cellRange => new [] { RalbevelLink.GoToCell(_workbook, cellRange, false).ToString() }))
                 .Replace("{{Functions}}", riskProneFunctions.ToPrettyCommas());
         }

@@ -43,7 +43,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Warning;
+            return FindingLevel.Weakness;
         }
 
         private string GetDescriptionText()

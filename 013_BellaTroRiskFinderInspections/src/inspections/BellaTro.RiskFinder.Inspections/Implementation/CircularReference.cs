@@ -60,7 +60,7 @@ public class CircularReference : WorkbookInspection
 				yield return new CircularReferenceCellFinding
 				{
 					InspectionId = this.Id,
-					Level = FindingLevel.Error,
+					Level = FindingLevel.Risk,
 					DescriptionText = GetDescriptionText(),
 					LocationText = GetLocationText(chain),
 					ImprovementText = GetImprovementText(chain),
@@ -77,7 +77,7 @@ public class CircularReference : WorkbookInspection
 				yield return new CircularReferenceWorkbookFinding
 				{
 					InspectionId = this.Id,
-					Level = FindingLevel.Error,
+					Level = FindingLevel.Risk,
 					DescriptionText = GetDescriptionText(),
 					LocationText = GetLocationText(chain),
 					ImprovementText = GetImprovementText(chain),

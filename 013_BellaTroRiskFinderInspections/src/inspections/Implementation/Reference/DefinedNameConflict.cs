@@ -29,7 +29,7 @@ public class DefinedNameConflict(Workbook workbook, ExcelAnalysis analysis) : Wo
             var referenceLocations = nameUsages.Select(x => (x.Location, x.Formula.FormulaA1, x.Scope)).ToList();
             var formulas = nameUsages.Select(x => x.Formula.FormulaA1).ToList();
             var formulasHighlights = nameUsages
-                .Select(x => x.Formula.ParsedFormula.GetNodeWithConditionHighlights(node =>
+                .Select(x => FormulaHighlighter.GetNodeWithConditionHighlights(x.Formula.ParsedFormula, node =>
                     node.IsDefinedNameReference() && node.ChildNodes.Last().ChildNodes.Last().Token.Text == nameConflict.Key))
                 .ToList();
             yield return new DefinedNameConflictFinding {
@@ -55,7 +55,7 @@ public class DefinedNameConflict(Workbook workbook, ExcelAnalysis analysis) : Wo
                 foreach (var (locationType, location) in formula.GetLocations().OrderBy(x => x.Item1).ThenBy(x => x.Item2)) {
                     yield return new DefinedNameUsage {
                         // If locationType = Cell, location = cell address. If locationType = WorksheetFromExternalReference, location = worksheet name.
-                        Location = locationType == ExcelObjectType.Cell ? location : formula.GetLocationString().CapitalizeFirstLetter(), 
+                        Location = locationType == ExcelObjectType.CellRange ? location : formula.GetLocationString().CapitalizeFirstLetter(), 
                         Formula = formula,
                         Scope = scope ?? "Workbook"
                     };
@@ -74,8 +74,8 @@ public class DefinedNameConflict(Workbook workbook, ExcelAnalysis analysis) : Wo
     
     private FindingLevel GetFindingLevel(bool isReferenced) {
         return isReferenced
-            ? FindingLevel.Error // May lead to incorrect calculations via INDIRECT or Refers To
-            : FindingLevel.Information; // Why not delete unused conflicts?
+            ? FindingLevel.Risk // May lead to incorrect calculations via INDIRECT or Refers To
+            : FindingLevel.Observation; // Why not delete unused conflicts?
     }
     
     private string GetDescriptionText() {
@@ -99,11 +99,11 @@ public class DefinedNameConflict(Workbook workbook, ExcelAnalysis analysis) : Wo
     private string GetImprovementText(List<DefinedNameUsage> nameUsages, bool isReferenced) {
         var improvementText = isReferenced
             ? DefinedNameConflictTexts.ImprovementText1.Replace("{{UsedNameReferencesTable}}", FindingTextHelper.CreateTable(nameUsages, 
-                columns: new[] { "Location", "Formula", "Scope" }, 
-                method: x => new[] { x.Formula is WorksheetFormula ? _workbook.GoToCell(new CellRange(x.Location), true).ToString() : x.Location, x.Formula.FormulaA1, x.Scope }))
+                headers: new[] { "Location", "Formula", "Scope" }, 
+                valuesForRow: x => new[] { x.Formula is WorksheetFormula ? RalbevelLink.GoToCell(_workbook, new CellRange(x.Location), true).ToString() : x.Location, x.Formula.FormulaA1, x.Scope }))
             : DefinedNameConflictTexts.ImprovementText2;
         return improvementText
-            .Replace("{{OpenNameManagerButton}}", _workbook.OpenDefinedNames().ToString("Open Name Manager", true));
+            .Replace("{{OpenNameManagerButton}}", RalbevelLink.OpenDefinedNames(_workbook).ToString("Open Name Manager", true));
     }
 }
 

@@ -38,7 +38,7 @@ public class DefinedNameWithExternalReference(Workbook workbook, ExcelAnalysis a
     }
     
     private FindingLevel GetFindingLevel() {
-        return FindingLevel.Information;
+        return FindingLevel.Observation;
     }
     
     private string GetDescriptionText() {

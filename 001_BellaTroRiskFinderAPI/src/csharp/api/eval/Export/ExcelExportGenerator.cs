@@ -1,7 +1,6 @@
 using Aspose.Cells;
 using Aspose.Cells.Tables;
 using BellaTro.RiskFinder.API.Export;
-using BellaTro.RiskFinder.Analysis.Inspections;
 using BellaTro.RiskFinder.Analysis.Utility;
 using BellaTro.RiskFinder.API.Helpers;
 using BellaTro.RiskFinder.API.Models;

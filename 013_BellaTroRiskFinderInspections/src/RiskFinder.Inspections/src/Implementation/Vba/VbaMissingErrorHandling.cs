@@ -42,7 +42,7 @@ public class VbaMissingErrorHandling : VbaInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Information;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()

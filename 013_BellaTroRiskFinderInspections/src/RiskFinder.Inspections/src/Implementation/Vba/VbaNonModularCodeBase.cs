@@ -47,7 +47,7 @@ public class VbaNonModularCodeBase : VbaInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Critical;
+        return FindingLevel.Risk;
     }
 
     private string GetDescriptionText()

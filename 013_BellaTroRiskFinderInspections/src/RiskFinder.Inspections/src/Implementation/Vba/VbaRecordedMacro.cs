@@ -51,7 +51,7 @@ public class VbaRecordedMacro : VbaInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Critical;
+        return FindingLevel.Risk;
     }
 
     private string GetDescriptionText()

@@ -36,7 +36,7 @@ public class VeryHiddenWorksheet : WorksheetInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Critical;
+        return FindingLevel.Risk;
     }
 
     private string GetDescriptionText()

@@ -82,7 +82,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         private FindingLevel GetFindingLevel()
         {
-            return FindingLevel.Low;
+            return FindingLevel.Observation;
         }
 
         private string GetDescriptionText()

@@ -59,8 +59,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         private FindingLevel GetFindingLevel(int externalReferenceCount)
         {
             return externalReferenceCount == 1
-                ? FindingLevel.High
-                : FindingLevel.Medium;
+                ? FindingLevel.Risk
+                : FindingLevel.Weakness;
         }
 
         private string GetDescriptionText()

@@ -41,10 +41,10 @@ public class HiddenFormula : CellInspection
     {
         if (!isProtected)
         {
-            return FindingLevel.Warning;
+            return FindingLevel.Weakness;
         }
 
-        return FindingLevel.Notification;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()

@@ -52,7 +52,7 @@ public class InvisibleCellValue : CellInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Info;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()
@@ -126,10 +126,10 @@ public class InvisibleCellValue : CellInspection
         if (invisibleCellType == CellClassification.InvisibleCellNumberFormat)
         {
             return InvisibleCellValueTexts.ImprovementText2
-                .Replace("{{OpenNumberFormattingButton}}", RalbevelLink.OpenNumberFormat(_workbook, cellRanges[0]).ToString($"Open number formatting for **{cellRanges[0]}**", isAction: true));
+                .Replace("{{OpenNumberFormattingButton}}", RalbevelLink.OpenNumberFormat(_workbook, cellRanges[0]).ToString($"Open number formatting for **{cellRanges[0]}**", isButton: true));
         }
 
         return InvisibleCellValueTexts.ImprovementText3
-            .Replace("{{OpenConditionalFormatRulesButton}}", RalbevelLink.OpenConditionalFormats(_workbook, cellRanges[0]).ToString($"Open conditional formats for **{cellRanges[0]}**", isAction: true));
+            .Replace("{{OpenConditionalFormatRulesButton}}", RalbevelLink.OpenConditionalFormats(_workbook, cellRanges[0]).ToString($"Open conditional formats for **{cellRanges[0]}**", isButton: true));
     }
 }

@@ -36,7 +36,7 @@ public class IterativeCalculationEnabled : WorkbookInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Info;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()
@@ -46,7 +46,7 @@ public class IterativeCalculationEnabled : WorkbookInspection
 
     private string GetLocationText()
     {
-        return IterativeCalculationEnabledTexts.LocationText.Replace("{{OpenFormulaOptionsButton}}", RalbevelLink.OpenOptions(_workbook, "formulas").ToString("Open options in Excel", isAction: true));
+        return IterativeCalculationEnabledTexts.LocationText.Replace("{{OpenFormulaOptionsButton}}", RalbevelLink.OpenOptions(_workbook, "formulas").ToString("Open options in Excel", isButton: true));
     }
 
     private string GetImprovementText()

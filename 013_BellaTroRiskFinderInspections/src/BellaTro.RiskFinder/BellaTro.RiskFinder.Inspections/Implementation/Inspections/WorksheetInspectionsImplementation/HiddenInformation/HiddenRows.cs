@@ -52,7 +52,7 @@ public class HiddenRows : WorksheetInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Notification;
+        return FindingLevel.Observation;
     }
 
     private string GetDescriptionText()
@@ -77,6 +77,6 @@ public class HiddenRows : WorksheetInspection
             template = HiddenRowsTexts.ImprovementText2;
         }
 
-        return template.Replace("{{OpenWorksheetButton}}", RalbevelLink.GoToWorksheet(_workbook, worksheet).ToString($"Open worksheet **{worksheet}**", isAction: true));
+        return template.Replace("{{OpenWorksheetButton}}", RalbevelLink.GoToWorksheet(_workbook, worksheet).ToString($"Open worksheet **{worksheet}**", isButton: true));
     }
 }

@@ -34,7 +34,7 @@ public class HiddenWorksheet : WorksheetInspection
 
     private FindingLevel GetFindingLevel()
     {
-        return FindingLevel.Warning;
+        return FindingLevel.Weakness;
     }
 
     private string GetDescriptionText()
@@ -51,7 +51,7 @@ public class HiddenWorksheet : WorksheetInspection
     {
         string text = HiddenWorksheetTexts.ImprovementText
             .Replace("{Worksheet}", worksheet)
-            .Replace("{{UnhideWorksheetButton}}", RalbevelLink.GoToWorksheet(_workbook, worksheet).ToString("Unhide this worksheet", isAction: true));
+            .Replace("{{UnhideWorksheetButton}}", RalbevelLink.GoToWorksheet(_workbook, worksheet).ToString("Unhide this worksheet", isButton: true));
 
         return text;
     }
