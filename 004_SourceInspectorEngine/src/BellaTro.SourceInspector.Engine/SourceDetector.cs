@@ -48,7 +48,7 @@ public class SourceDetector
         _currentWorkbook.IsAnalyzed = true;
         _currentPath = new Stack<IExcelObject>();
 
-        var cellRange = CreateCellRange(_currentWorkbook.WorkbookId, new Analysis.CellRange(worksheet, address));
+        var cellRange = CreateCellRange(_currentWorkbook.WorkbookId, new RiskFinder.Analysis.CellRange(worksheet, address));
         DetectSources(cellRange);
 
         return GenerateResult();
@@ -75,7 +75,7 @@ public class SourceDetector
             {
                 var formula = formulaGroup.Key;
 
-                foreach (var formulaRange in formulaGroup.GetNonOverlappingRanges().Select(groupRange => CreateCellRange(_currentWorkbook.WorkbookId, groupRange)))
+                foreach (var formulaRange in CellRangeHelper.GetNonOverlappingRanges(formulaGroup).Select(groupRange => CreateCellRange(_currentWorkbook.WorkbookId, groupRange)))
                 {
                     restRange.Remove(formulaRange);
 
@@ -90,7 +90,7 @@ public class SourceDetector
                     foreach (var reference in formula.References[formulaRange.GetFirstCell()].Distinct())
                     {
                         var referencedRange = formula.ExtendedReferences.FirstOrDefault(exReference => exReference.ReferenceIndex == reference.ReferenceIndex && exReference.FormulaRange.Overlaps(formulaRange) && exReference.ReferencedRange.Worksheet == reference.CellRange.Worksheet)?.Transform(formulaRange).ReferencedRange;
-                        var highlights = FormulaHighlighter.GetReferenceHighlights(formula.GetLocationFormula(formulaRange, _workbook).Formula, reference.ReferenceIndex); // We know it's not a name
+                        var highlights = FormulaHighlighter.GetReferenceHighlights(formula.GetLocationFormula(formulaRange, _workbook).formula, reference.ReferenceIndex); // We know it's not a name
 
                         foreach (var child in AnalyzeReference(reference, referencedRange))
                         {
@@ -103,7 +103,7 @@ public class SourceDetector
             }
         }
 
-        if (_analysis.HasCellsWith(CellClassification.Pivot, range))
+        if (_analysis.HasCellsWith(CellClassification.PivotTable, range))
         {
             foreach (var (name, pivotRange) in _workbook.GetPivotTables(range))
             {
@@ -118,11 +118,11 @@ public class SourceDetector
             }
         }
 
-        if (_analysis.HasCellsWith(CellClassification.ExternalConnection, range))
+        if (_analysis.HasCellsWith(CellClassification.ExternalData, range))
         {
             foreach (var (connection, connectionRange) in _analysis.ExternalConnections.GetByRange(range))
             {
-                if (_analysis.HasCellsWith(CellClassification.Pivot, connectionRange)) // Then we also found the source in the pivot table
+                if (_analysis.HasCellsWith(CellClassification.PivotTable, connectionRange)) // Then we also found the source in the pivot table
                     continue;
 
                 restRange.Remove(connectionRange);
@@ -187,7 +187,7 @@ public class SourceDetector
         if (connection is not null)
         {
             pivot.DataSource = connection;
-            var connectionObject = AnalyzeReference(_workbook.DataConnections[connection], new Analysis.CellRange(pivot.Worksheet, pivot.Address));
+            var connectionObject = AnalyzeReference(_workbook.DataConnections[connection], new RiskFinder.Analysis.CellRange(pivot.Worksheet, pivot.Address));
             AddEdge(connectionObject, pivot, [0, pivot.DataSource.Length]);
         }
 
@@ -228,7 +228,7 @@ public class SourceDetector
             AddEndpoint(source);
         }
 
-        var formula = _analysis.Formulas.GetObjectFormula(ExcelObjectType.DataConnection, excelConnection.ConnectionName);
+        var formula = _analysis.Formulas.GetObjectFormula(ExcelObjectType.ExternalConnection, excelConnection.ConnectionName);
 
         if (formula is not null)
         {
@@ -273,7 +273,7 @@ public class SourceDetector
         _currentPath.Pop();
     }
 
-    private IEnumerable<IExcelObject> AnalyzeReference(IReference reference, Analysis.CellRange referencedRange)
+    private IEnumerable<IExcelObject> AnalyzeReference(IReference reference, RiskFinder.Analysis.CellRange referencedRange)
     {
         Model.Objects.Workbook workbook;
 
@@ -325,7 +325,7 @@ public class SourceDetector
         }
     }
 
-    private IExcelObject AnalyzeReference(Aspose.Cells.ExternalConnections.ExternalConnection connection, Analysis.CellRange edgeRange)
+    private IExcelObject AnalyzeReference(Aspose.Cells.ExternalConnections.ExternalConnection connection, RiskFinder.Analysis.CellRange edgeRange)
     {
         if (connection.PowerQueryFormula is not null)
         {
@@ -347,7 +347,7 @@ public class SourceDetector
     {
         switch (result.Type)
         {
-            case PowerQueryVisitorResultType.ExcelFunction when result.Value is string name:
+            case PowerQueryVisitorResultType.Identifier when result.Value is string name:
                 {
                     if (name.StartsWith('#'))
                         name = name[1..].Trim('"');
@@ -379,7 +379,7 @@ public class SourceDetector
                     }
                     else if (definedNameRange is not null)
                     {
-                        var range = CreateCellRange(_currentWorkbook.WorkbookId, new Analysis.CellRange(definedNameRange));
+                        var range = CreateCellRange(_currentWorkbook.WorkbookId, new RiskFinder.Analysis.CellRange(definedNameRange));
                         DetectSources(range);
                         return range;
                     }
@@ -400,7 +400,7 @@ public class SourceDetector
         }
     }
 
-    private CellRange CreateCellRange(int workbookId, Analysis.CellRange rangeInformation)
+    private CellRange CreateCellRange(int workbookId, RiskFinder.Analysis.CellRange rangeInformation)
     {
         var cellRange = new CellRange(workbookId, rangeInformation);
 
@@ -426,7 +426,7 @@ public class SourceDetector
         return definedName;
     }
 
-    private PivotTable CreatePivotTable(int workbookId, string name, Analysis.CellRange pivotRange)
+    private PivotTable CreatePivotTable(int workbookId, string name, RiskFinder.Analysis.CellRange pivotRange)
     {
         var pivotTable = new PivotTable(workbookId, name, pivotRange.Worksheet, pivotRange.ToString(false));
 
@@ -486,7 +486,7 @@ public class SourceDetector
 
             if (workbook.WorkbookId == 0)
             {
-                workbook.FileSizeBytes = (int?)new System.IO.FileInfo(_workbook.FileName).Length;
+                workbook.FileSizeBytes = (int)new System.IO.FileInfo(_workbook.FileName).Length;
                 workbook.LastModified = _workbook.BuiltInDocumentProperties.LastSavedTime;
                 workbook.LastModifiedBy = _workbook.BuiltInDocumentProperties.LastSavedBy;
             }
@@ -530,7 +530,7 @@ public class SourceDetector
                     newRange.CellCount = range.CellCount;
                     newRange.DataCellCount = _analysis.GetCellsWith(CellClassification.Data, range).Sum(x => x.CellCount);
                     newRange.FormulaCellCount = _analysis.GetCellsWith(CellClassification.Formula, range).Sum(x => x.CellCount);
-                    newRange.EmptyCellCount = range.CellCount - _analysis.GetCellsWith(CellClassification.Empty, range).Sum(x => x.CellCount);
+                    newRange.EmptyCellCount = range.CellCount - _analysis.GetCellsWith(CellClassification.NonEmpty, range).Sum(x => x.CellCount);
                     newRange.Formula = newRange.FormulaCellCount == newRange.CellCount ? _workbook.GetFormula(range) : null;
                     newRange.Value = _workbook.GetValue(range);
                 }
@@ -628,17 +628,17 @@ public class SourceDetector
         }
     }
 
-    private sealed class CellRange : Analysis.CellRange, IExcelObject
+    private sealed class CellRange : RiskFinder.Analysis.CellRange, IExcelObject
     {
         public int Id { get; set; }
         public int WorkbookId { get; }
         public ObjectType Type { get; } = ObjectType.CellRange;
         public string DisplayName => base.ToString()!;
 
-        public CellRange(int workbookId, Analysis.CellRange range) : base(range.Worksheet, range.StartRow, range.StartColumn, range.EndRow, range.EndColumn) => WorkbookId = workbookId;
+        public CellRange(int workbookId, RiskFinder.Analysis.CellRange range) : base(range.Worksheet, range.StartRow, range.StartColumn, range.EndRow, range.EndColumn) => WorkbookId = workbookId;
 
         private bool Equals(CellRange other) => WorkbookId == other.WorkbookId && base.Equals(other);
-        public override bool Equals(object? obj) => obj is CellRange other ? Equals(other) : obj is Analysis.CellRange otherRange && base.Equals(otherRange);
+        public override bool Equals(object? obj) => obj is CellRange other ? Equals(other) : obj is RiskFinder.Analysis.CellRange otherRange && base.Equals(otherRange);
         public override int GetHashCode() => HashCode.Combine(WorkbookId, Worksheet, StartRow, StartColumn, EndRow, EndColumn);
         public override string ToString() => WorkbookId + " | " + DisplayName;
     }

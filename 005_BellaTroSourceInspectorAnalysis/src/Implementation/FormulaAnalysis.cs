@@ -49,33 +49,33 @@ namespace BellaTro.SourceInspector.Analysis.Implementation {
 
 			var formulaParts = new Dictionary<ParseTreeNode, FormulaPart>();
 			foreach (var formulaPart in formula.FormulaParts) {
-				foreach (var node in formulaPart.FunctionArguments.Select(x => ExcelFormulaParser.SkipToRelevant(x, considerReference: true))) {
+				foreach (var node in formulaPart.FunctionArguments.Select(x => ExcelFormulaParser.SkipToRelevant(x))) {
 					formulaParts[node] = formulaPart;
 				}
 			}
 
 
-			foreach (var (reference, index) in formula.ParsedFormula.ParserReferences().WithIndex()) {
+			foreach (var ((reference, referenceNode), index) in formula.ParsedFormula.ParserReferences().Zip(formula.ParsedFormula.References()).WithIndex()) {
 				var worksheets = DetermineWorksheet(reference, formula);
 				if (reference.Worksheet != null && reference.LastWorksheet != null) {
 					formula.HasMultipleSheetReference = true;
 				}
-				if (reference.ReferenceType == ReferenceType.Defined && _tables.Contains(reference.Name)) {
+				if (reference.ReferenceType == ReferenceType.UserDefinedName && _tables.Contains(reference.Name)) {
 					reference.ReferenceType = XLParser.ReferenceType.Table;
 					reference.TableColumns = [];
 					reference.TableSpecifiers = [];
 				}
 				switch (reference.ReferenceType) {
 					case ReferenceType.Cell:
-					case ReferenceType.Column:
-					case ReferenceType.Row:
-					case ReferenceType.Area:
+					case ReferenceType.VerticalRange:
+					case ReferenceType.HorizontalRange:
+					case ReferenceType.CellRange:
 						foreach (var worksheet in worksheets) {
 							var cellReference = CreateCellReference(reference, worksheet);
 							if (cellReference != null) {
 								cellReference.ReferenceIndex = index;
 								RegisterCellReference(formula, cellReference);
-								if (formulaParts.TryGetValue(reference.ReferenceNode, out var part)) {
+								if (formulaParts.TryGetValue(referenceNode, out var part)) {
 									part.ReferenceIndices.Add(index);
 								}
 							}
@@ -83,12 +83,12 @@ namespace BellaTro.SourceInspector.Analysis.Implementation {
 
 						break;
 
-					case ReferenceType.Defined: {
+					case ReferenceType.UserDefinedName: {
 						var definedNameReference = CreateDefinedNameReference(reference, formula);
 						if (definedNameReference != null) {
 							definedNameReference.ReferenceIndex = index;
 							RegisterDefinedNameReference(formula, definedNameReference);
-							if (formulaParts.TryGetValue(reference.ReferenceNode, out var part)) {
+							if (formulaParts.TryGetValue(referenceNode, out var part)) {
 								part.ReferenceIndices.Add(index);
 							}
 							if (definedNameReference.ExternalFile == null) {
@@ -104,7 +104,7 @@ namespace BellaTro.SourceInspector.Analysis.Implementation {
 						if (tableReference != null) {
 							tableReference.ReferenceIndex = index;
 							RegisterTableReference(formula, tableReference);
-							if (formulaParts.TryGetValue(reference.ReferenceNode, out var part)) {
+							if (formulaParts.TryGetValue(referenceNode, out var part)) {
 								part.ReferenceIndices.Add(index);
 							}
 						}

@@ -28,11 +28,11 @@ namespace BellaTro.SourceInspector.Analysis.Model {
         }
 
         public IEnumerable<WorksheetFormula> Get(CellRange cellRange) {
-            return cellRange.GetCells(_lookup.GetLength(0), _lookup.GetLength(1)).Select(cell => Get(cell.row, cell.column)).Where(formula => formula != null);
+            return cellRange.GetCells(_lookup.GetLength(0), _lookup.GetLength(1)).Select(cell => Get(cell.Row, cell.Column)).Where(formula => formula != null);
         }
 
         public IEnumerable<IGrouping<WorksheetFormula, CellRange>> GetGrouping(CellRange cellRange) {
-            return cellRange.GetCells(_lookup.GetLength(0) - 1, _lookup.GetLength(1) - 1).Select(cell => new { Formula = Get(cell.row, cell.column), CellRange = new CellRange(cellRange.Worksheet, cell.row, cell.column) }).Where(x => x.Formula != null).GroupBy(x => x.Formula, x => x.CellRange);
+            return cellRange.GetCells(_lookup.GetLength(0) - 1, _lookup.GetLength(1) - 1).Select(cell => new { Formula = Get(cell.Row, cell.Column), CellRange = new CellRange(cellRange.Worksheet, cell.Row, cell.Column) }).Where(x => x.Formula != null).GroupBy(x => x.Formula, x => x.CellRange);
         }
 
 

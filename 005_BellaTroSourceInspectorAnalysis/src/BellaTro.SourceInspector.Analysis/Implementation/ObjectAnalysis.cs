@@ -7,6 +7,7 @@ using Aspose.Cells.Tables;
 using Microsoft.Extensions.Logging;
 using BellaTro.SourceInspector.Analysis.Model;
 using BellaTro.SourceInspector.Analysis.Utility;
+using ExternalConnectionCollection = BellaTro.SourceInspector.Analysis.Model.ExternalConnectionCollection;
 
 namespace BellaTro.SourceInspector.Analysis.Implementation;
 

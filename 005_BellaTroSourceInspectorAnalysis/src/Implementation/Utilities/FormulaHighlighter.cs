@@ -26,6 +26,6 @@ public class FormulaHighlighter
 
     public static List<int> GetReferenceHighlights(FormulaAnalyzer formula, int referenceIndex)
     {
-        return GetNodeHighlights(formula.ParserReferences().ElementAtOrDefault(referenceIndex)?.ReferenceNode);
+        return GetNodeHighlights(formula.References().ElementAtOrDefault(referenceIndex));
     }
 }

@@ -1,5 +1,4 @@
 using BellaTro.SourceInspector.Model;
-using BellaTro.SourceInspector.Model.Endpoints;
 using BellaTro.SourceInspector.Model.Objects;
 
 namespace BellaTro.SourceInspector.API.Export;

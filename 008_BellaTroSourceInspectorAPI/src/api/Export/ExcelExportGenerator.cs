@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Workbook = Aspose.Cells.Workbook;
+using Worksheet = Aspose.Cells.Worksheet;
 
 namespace BellaTro.SourceInspector.API.Export
 {

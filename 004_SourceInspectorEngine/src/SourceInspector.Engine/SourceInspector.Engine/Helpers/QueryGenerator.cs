@@ -38,9 +38,9 @@ public class QueryGenerator(Aspose.Cells.Workbook workbook, ILogger logger)
     {
         return powerQuery.Type switch
         {
-            PowerQueryFormulaType.Formula => QueryType.Connection,
-            PowerQueryFormulaType.Function => QueryType.Parameter,
-            PowerQueryFormulaType.Parameter => QueryType.Stage,
+            PowerQueryFormulaType.Formula => QueryType.Formula,
+            PowerQueryFormulaType.Function => QueryType.Function,
+            PowerQueryFormulaType.Parameter => QueryType.Parameter,
             _ => throw new ArgumentOutOfRangeException(nameof(powerQuery.Type), powerQuery.Type, "Unknown query type")
         };
     }

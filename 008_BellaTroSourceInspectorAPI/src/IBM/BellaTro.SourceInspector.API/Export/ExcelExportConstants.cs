@@ -26,5 +26,5 @@ internal static class ExcelExportConstants
     /// <summary>
     /// A number of images used in the export.
     /// </summary>
-    public static readonly string ImagePathLogo = @"Assets\BellaTro-SourceInspector-Logo.png";
+    public static readonly string ImagePathLogo = "Assets/BellaTro-SourceInspector-Logo.png";
 }
