@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Text.RegularExpressions;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
@@ -246,35 +245,13 @@ namespace Aspose.Cells
                 }
                 try
                 {
-                    return "=" + WithExternalBookNames(cell.CellFormula);
+                    return "=" + Worksheet.Workbook.WithExternalBookNames(cell.CellFormula);
                 }
                 catch (Exception)
                 {
-                    return Worksheet.CTCell(Row, Column)?.f?.Value is { } raw ? "=" + WithExternalBookNames(raw) : null;
+                    return Worksheet.CTCell(Row, Column)?.f?.Value is { } raw ? "=" + Worksheet.Workbook.WithExternalBookNames(raw) : null;
                 }
             }
-        }
-
-        private static readonly Regex ExternalBookIndex = new(@"(?<=^|[\s=(,;+\-*/&^<>:'{])\[(\d+)\](?=[^\],\[])", RegexOptions.Compiled);
-
-        /// <summary>
-        /// An xlsx formula names an external workbook by its place in the workbook's links ([1]Sheet1!A1);
-        /// the formula shows the linked workbook's file name there ([rates.xlsx]Sheet1!A1).
-        /// </summary>
-        private string WithExternalBookNames(string formula)
-        {
-            if (formula.IndexOf('[') < 0)
-            {
-                return formula;
-            }
-            var links = Worksheet.Workbook.Worksheets.ExternalLinks;
-            return ExternalBookIndex.Replace(formula, match =>
-            {
-                var index = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture) - 1;
-                return index < links.Count && links[index].DataSource is { } source
-                    ? "[" + source.Split('/', '\\').Last() + "]"
-                    : match.Value;
-            });
         }
 
         /// <summary>The formula in relative R1C1 notation (equal for copies of one formula).</summary>

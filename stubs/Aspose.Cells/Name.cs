@@ -22,7 +22,7 @@ namespace Aspose.Cells
             try
             {
                 var formula = name.RefersToFormula;
-                RefersTo = string.IsNullOrEmpty(formula) ? null : "=" + formula;
+                RefersTo = string.IsNullOrEmpty(formula) ? null : "=" + workbook.WithExternalBookNames(formula);
             }
             catch (Exception)
             {

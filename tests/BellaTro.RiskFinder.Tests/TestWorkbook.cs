@@ -1,6 +1,7 @@
 using BellaTro.RiskFinder.Engine;
 using BellaTro.RiskFinder.Engine.IO;
 using BellaTro.RiskFinder.Model;
+using DocumentFormat.OpenXml.Packaging;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
@@ -17,9 +18,9 @@ internal static class TestWorkbook
 
     /// <summary>
     /// Builds an xlsx workbook from cells ("A1" or "Sheet2!A1" → number, text or "=formula"), lets the caller
-    /// change it further, saves it and inspects it.
+    /// change it further, saves it, lets the caller edit the saved parts that NPOI cannot write (OpenXml) and inspects it.
     /// </summary>
-    public static InspectionResult Inspect(object[] cells, Action<XSSFWorkbook>? change = null)
+    public static InspectionResult Inspect(object[] cells, Action<XSSFWorkbook>? change = null, Action<WorkbookPart>? edit = null)
     {
         var workbook = new XSSFWorkbook();
         for (var i = 0; i < cells.Length; i += 2)
@@ -27,7 +28,13 @@ internal static class TestWorkbook
             SetCell(workbook, (string)cells[i], cells[i + 1]);
         }
         change?.Invoke(workbook);
-        return Inspect(Save(workbook));
+        var path = Save(workbook);
+        if (edit != null)
+        {
+            using var document = SpreadsheetDocument.Open(path, true);
+            edit(document.WorkbookPart!);
+        }
+        return Inspect(path);
     }
 
     public static InspectionResult Inspect(string path)

@@ -92,7 +92,14 @@ namespace Aspose.Cells.Charts
             Name = shape.Name;
             Type = data.Type;
             PivotSource = data.PivotSource;
-            Title = new Title { IsVisible = data.TitleVisible, Text = data.TitleText, LinkedSource = data.TitleLink };
+            var workbook = worksheet.Workbook;
+            Title = new Title { IsVisible = data.TitleVisible, Text = data.TitleText, LinkedSource = workbook.WithExternalBookNames(data.TitleLink) };
+            foreach (var series in data.Series)
+            {
+                series.NameValue = series.NameValue?.StartsWith('=') == true ? workbook.WithExternalBookNames(series.NameValue) : series.NameValue;
+                series.ValuesValue = workbook.WithExternalBookNames(series.ValuesValue);
+                series.XValuesValue = workbook.WithExternalBookNames(series.XValuesValue);
+            }
             NSeries = new SeriesCollection(this, data.Series);
             _showLegend = data.HasLegend;
             Legend = new Legend(this);
