@@ -5,6 +5,7 @@ using BellaTro.Explore.Engine.References;
 using BellaTro.Explore.Model;
 using BellaTro.Explore.Model.Objects;
 using BellaTro.Explore.Model.References;
+using BellaTro.RiskFinder.Tests;
 using System.IO.Compression;
 using DocumentFormat.OpenXml.Packaging;
 using X = DocumentFormat.OpenXml.Spreadsheet;
@@ -182,62 +183,17 @@ public class ReferenceGeneratorTests
             result.References.OfType<QueryReference>().Select(x => (x.From.Name, Describe(x.To))).Order());
     }
 
-    /// <summary>A VBA container ([MS-OVBA] 2.4.1) made of literal tokens only.</summary>
-    private static byte[] Compress(string text)
-    {
-        var data = System.Text.Encoding.Latin1.GetBytes(text);
-        var result = new List<byte> { 1 };
-        foreach (var chunk in data.Chunk(4096))
-        {
-            var body = chunk.Chunk(8).SelectMany(x => x.Prepend((byte)0)).ToArray();
-            result.AddRange(BitConverter.GetBytes((ushort)(0xB000 | (body.Length - 1))));
-            result.AddRange(body);
-        }
-        return [.. result];
-    }
-
     [Fact]
     public void VbaModules_AreReadFromTheProjectAndPointAtSheets()
     {
-        var path = TestWorkbook.Save(wb =>
+        var path = VbaProjectWriter.SaveAsXlsm(TestWorkbook.Save(wb =>
         {
             ObjectGeneratorTests.BuildSalesData(wb);
             ((XSSFSheet)wb.GetSheet("Data")).GetCTWorksheet().sheetPr = new NPOI.OpenXmlFormats.Spreadsheet.CT_SheetPr { codeName = "Sheet1" };
-        }, ".xlsm");
-        (string Name, int Type, string Code)[] modules =
-        [
-            ("Module1", 0x21, "Attribute VB_Name = \"Module1\"\r\nSub Fill()\r\n    Sheets(\"Data\").Range(\"A1\").Value = 1\r\nEnd Sub\r\n"),
-            ("Sheet1", 0, "Attribute VB_Name = \"Sheet1\"\r\nAttribute VB_Base = \"0{00020820-0000-0000-C000-000000000046}\"\r\nPrivate Sub Worksheet_Activate()\r\nEnd Sub\r\n"),
-            ("Empty", 0x21, "Attribute VB_Name = \"Empty\"\r\n")
-        ];
-        var dir = new List<byte>();
-        void Record(int id, byte[] data) => dir.AddRange([.. BitConverter.GetBytes((ushort)id), .. BitConverter.GetBytes(data.Length), .. data]);
-        Record(0x0003, BitConverter.GetBytes((ushort)1252));
-        var project = new MemoryStream();
-        using (var root = OpenMcdf.RootStorage.Create(project, OpenMcdf.Version.V3, OpenMcdf.StorageModeFlags.LeaveOpen))
-        {
-            var vba = root.CreateStorage("VBA");
-            foreach (var (name, type, code) in modules)
-            {
-                Record(0x0019, System.Text.Encoding.Latin1.GetBytes(name));
-                Record(0x001A, System.Text.Encoding.Latin1.GetBytes(name));
-                Record(0x0031, BitConverter.GetBytes(0));
-                if (type != 0) Record(type, []);
-                Record(0x002B, []);
-                using var module = vba.CreateStream(name);
-                module.Write(Compress(code));
-            }
-            Record(0x0010, []);
-            using (var stream = vba.CreateStream("dir")) stream.Write(Compress(System.Text.Encoding.Latin1.GetString([.. dir])));
-            using var text = root.CreateStream("PROJECT");
-            text.Write(System.Text.Encoding.Latin1.GetBytes("Module=Module1\r\nDocument=Sheet1/&H00000000\r\nModule=Empty\r\n"));
-        }
-        using (var document = SpreadsheetDocument.Open(path, true))
-        {
-            document.ChangeDocumentType(DocumentFormat.OpenXml.SpreadsheetDocumentType.MacroEnabledWorkbook);
-            using var stream = document.WorkbookPart!.AddNewPart<VbaProjectPart>().GetStream(FileMode.Create);
-            stream.Write(project.ToArray());
-        }
+        }),
+            new("Module1", false, "Sub Fill()\r\n    Sheets(\"Data\").Range(\"A1\").Value = 1\r\nEnd Sub\r\n"),
+            new("Sheet1", true, "Attribute VB_Base = \"0{00020820-0000-0000-C000-000000000046}\"\r\nPrivate Sub Worksheet_Activate()\r\nEnd Sub\r\n"),
+            new("Empty", false, ""));
 
         var result = new ExcelAnalyzer().Analyze(ExcelReader.LoadFile(path));
 
