@@ -122,16 +122,16 @@ namespace Aspose.Cells
         public int Count => _worksheet.Npoi.GetHyperlinkList().Count;
 
         /// <summary>
-        /// Adds a hyperlink over a range; an address with a scheme (http:, mailto:, file:) is an external link,
-        /// anything else ("'Details'!A2:J40") a place in this workbook.
+        /// Adds a hyperlink over a range: a sheet-qualified place ("'Details'!A2:J40", "Result!B2") links into this
+        /// workbook, a URL or mailto: address is a URL or e-mail link, and any other address (a path) links to that file.
         /// </summary>
         public int Add(int firstRow, int firstColumn, int totalRows, int totalColumns, string address)
         {
-            var external = System.Text.RegularExpressions.Regex.IsMatch(address, @"^[A-Za-z][A-Za-z0-9+.-]+:[/\\]?");
-            var type = external
-                ? (address.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase) ? HyperlinkType.Email
-                    : address.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? HyperlinkType.File : HyperlinkType.Url)
-                : HyperlinkType.Document;
+            var type = System.Text.RegularExpressions.Regex.IsMatch(address, @"^('[^']+'|[^!\\/:]+)!\$?[A-Za-z]{1,3}\$?\d+(:\$?[A-Za-z]{1,3}\$?\d+)?$")
+                ? HyperlinkType.Document
+                : address.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase) ? HyperlinkType.Email
+                : System.Text.RegularExpressions.Regex.IsMatch(address, "^(?!file:)[A-Za-z][A-Za-z0-9+.-]+:", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? HyperlinkType.Url
+                : HyperlinkType.File;
             var link = _worksheet.Workbook.Npoi.GetCreationHelper().CreateHyperlink(type);
             link.Address = address;
             var cell = _worksheet.Cells[firstRow, firstColumn].NpoiOrCreate();

@@ -65,7 +65,13 @@ public class EndpointTests(ServiceFixture service) : IClassFixture<ServiceFixtur
         Assert.Equal(destination, (await response.Content.ReadFromJsonAsync<ExportResponse>())!.Path);
         using var export = new XSSFWorkbook(destination);
         Assert.NotNull(export.GetSheet("Summary"));
-        Assert.True(export.GetSheet("Details").LastRowNum >= entry.Result.Findings.Count);
+        var details = export.GetSheet("Details");
+        Assert.True(details.LastRowNum >= entry.Result.Findings.Count);
+        // The "Find it" and "Fix it" columns hold the findings' texts without markup.
+        var texts = Enumerable.Range(0, details.LastRowNum + 1).SelectMany(r => new[] { details.GetRow(r)?.GetCell(6), details.GetRow(r)?.GetCell(7) })
+            .Select(x => x?.ToString()).OfType<string>().SkipWhile(x => x != "Find it").Skip(2).ToList();
+        Assert.NotEmpty(texts);
+        Assert.All(texts, x => Assert.DoesNotMatch(@"<[a-zA-Z/]|&[a-z]+;|\*\*", x));
         var noDestination = await _client.PostAsJsonAsync($"/api/inspect/{entry.Guid}/export", ExportOf(""));
         Assert.Equal(HttpStatusCode.BadRequest, noDestination.StatusCode);
     }

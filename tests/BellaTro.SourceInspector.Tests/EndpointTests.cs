@@ -60,7 +60,7 @@ public class EndpointTests(ServiceFixture service) : IClassFixture<ServiceFixtur
         var objects = json.GetProperty("objects").EnumerateArray().ToList();
         Assert.Equal("Prices", objects[0].GetProperty("worksheet").GetString());
         Assert.Equal("B4", objects[0].GetProperty("address").GetString());
-        Assert.Equal("SUM(B1:B3)+C4", objects[0].GetProperty("formula").GetString().TrimStart('='));
+        Assert.Equal("SUM(B1:B3)+C4+D4", objects[0].GetProperty("formula").GetString().TrimStart('='));
         Assert.Equal(result.Endpoints, json.GetProperty("endpoints").EnumerateArray().Select(x => x.GetInt32()));
     }
 
@@ -87,6 +87,10 @@ public class EndpointTests(ServiceFixture service) : IClassFixture<ServiceFixtur
         var overview = export.GetSheet("Source Overview");
         var types = Enumerable.Range(0, overview.LastRowNum + 1).Select(r => overview.GetRow(r)?.GetCell(1)?.ToString()).ToList();
         Assert.Equal(["Data range", "Formula constant", "Empty cell"], types.SkipWhile(x => x != "Source type").Skip(1).Take(3));
+        // The external workbook links to its file, the inspection point into the copied sheet.
+        var links = overview.GetHyperlinkList();
+        Assert.Equal(result.Workbooks[1].FullPath, Assert.Single(links, x => x.Type == NPOI.SS.UserModel.HyperlinkType.File).Address);
+        Assert.Contains(links, x => x.Type == NPOI.SS.UserModel.HyperlinkType.Document && x.Address == "Prices!B4");
         // The inspection point B4 is highlighted in the copied sheet.
         Assert.Equal(NPOI.SS.UserModel.FillPattern.SolidForeground, export.GetSheet("Prices").GetRow(3).GetCell(1).CellStyle.FillPattern);
     }

@@ -19,7 +19,8 @@ public sealed class ServiceFixture : WebApplicationFactory<Program>
 
     public ServiceFixture()
     {
-        // A total over prices that each add a hard-coded tax to an amount, plus an empty fee cell.
+        // A total over prices that each add a hard-coded tax to an amount, plus an empty fee cell and a rate linked
+        // from rates.xlsx.
         var workbook = new XSSFWorkbook();
         var sheet = workbook.CreateSheet("Prices");
         for (var r = 0; r < 3; r++)
@@ -28,9 +29,14 @@ public sealed class ServiceFixture : WebApplicationFactory<Program>
             row.CreateCell(0).SetCellValue(10 * (r + 1));
             row.CreateCell(1).SetCellFormula($"A{r + 1}*1.21");
         }
-        sheet.CreateRow(3).CreateCell(1).SetCellFormula("SUM(B1:B3)+C4");
-        using var stream = File.Create(WorkbookFile);
-        workbook.Write(stream);
+        var total = sheet.CreateRow(3);
+        total.CreateCell(1).SetCellFormula("SUM(B1:B3)+C4+D4");
+        total.CreateCell(3).SetCellValue(0);
+        using (var stream = File.Create(WorkbookFile))
+        {
+            workbook.Write(stream);
+        }
+        SourceDetectionTests.AddExternalLink(WorkbookFile, "D4", "[1]Rates!A1");
     }
 
     protected override void ConfigureWebHost(IWebHostBuilder builder) => builder.UseSetting("Logging:File:Path", LogFile);

@@ -114,7 +114,7 @@ public sealed class SourceDetectionTests : IDisposable
     [Fact]
     public void ExternalWorkbooks_HoldTheSourcesTheyAreLinkedFor()
     {
-        var result = Analyze(["A1 0"], "A1", package: file => AddExternalLink(file, "[1]Rates!A1"));
+        var result = Analyze(["A1 0"], "A1", package: file => AddExternalLink(file, "A1", "[1]Rates!A1"));
 
         // The linked cell is a source in the linked workbook, which the result lists.
         var source = Assert.Single(result.GetEndpoints());
@@ -207,9 +207,9 @@ public sealed class SourceDetectionTests : IDisposable
     }
 
     /// <summary>
-    /// Links the workbook to rates.xlsx (sheet Rates) and puts the formula, which names it as [1], in A1.
+    /// Links the workbook to rates.xlsx (sheet Rates) and puts the formula, which names it as [1], in the given cell.
     /// </summary>
-    private static void AddExternalLink(string file, string formula)
+    internal static void AddExternalLink(string file, string address, string formula)
     {
         using var document = SpreadsheetDocument.Open(file, true);
         var workbookPart = document.WorkbookPart!;
@@ -217,7 +217,7 @@ public sealed class SourceDetectionTests : IDisposable
         var target = link.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/externalLinkPath", new Uri("rates.xlsx", UriKind.Relative));
         link.ExternalLink = new S.ExternalLink(new S.ExternalBook(new S.SheetNames(new S.SheetName { Val = "Rates" })) { Id = target.Id });
         workbookPart.Workbook.InsertAfter(new S.ExternalReferences(new S.ExternalReference { Id = workbookPart.GetIdOfPart(link) }), workbookPart.Workbook.Sheets);
-        var cell = workbookPart.WorksheetParts.Single().Worksheet.Descendants<S.Cell>().Single();
+        var cell = workbookPart.WorksheetParts.Single().Worksheet.Descendants<S.Cell>().Single(x => x.CellReference == address);
         cell.CellFormula = new S.CellFormula(formula);
     }
 

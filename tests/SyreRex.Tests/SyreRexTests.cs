@@ -15,7 +15,7 @@ public sealed class SyreRexTests : IDisposable
         .Single(a => a.Key == "SyreRexExe").Value!;
 
     // The workbook path as RalbevelLink (013) encodes it: "ralbevel://" + method + "/" + the arguments joined by "/",
-    // each through WebUtility.UrlEncode. The links below are made that way (013 is not referenced: it does not build yet).
+    // each through WebUtility.UrlEncode. The links below are made that way, without referencing 013.
     private const string FilePath = @"C:\Users\Ann\Risk Models\Q1 #2 (50%).xlsx";
     private const string F = "C%3A%5CUsers%5CAnn%5CRisk+Models%5CQ1+%232+(50%25).xlsx";
 

@@ -26,9 +26,6 @@ namespace Aspose.Cells.Drawing
 
         /// <summary>The embedded data (null for a linked object).</summary>
         public byte[] ObjectData { get; set; }
-
-        /// <summary>The programmatic id of the object's server, e.g. "Word.Document.12".</summary>
-        public string ProgID { get; set; }
     }
 
     public class OleObjectCollection : ObjectCollection<OleObject>
@@ -58,7 +55,6 @@ namespace Aspose.Cells.Drawing
                 var shape = drawingItems.FirstOrDefault(d => d.Id == shapeId && d.Element.Name.LocalName == "sp");
                 var ole = shape != null ? new OleObject(worksheet, shape) : new OleObject(worksheet);
                 ole.Name ??= "Object " + (result.Count + 1);
-                ole.ProgID = element.Attr("progId");
                 var anchor = element.Element(PartXml.Main + "objectPr")?.Element(PartXml.Main + "anchor");
                 if (shape == null && anchor != null)
                 {
@@ -95,7 +91,7 @@ namespace Aspose.Cells.Drawing
                 {
                     data = null;
                 }
-                yield return new OleObject(worksheet, name, shape.ClientAnchor) { ObjectData = data, ProgID = shape.OLE2ClassName };
+                yield return new OleObject(worksheet, name, shape.ClientAnchor) { ObjectData = data };
             }
         }
     }
