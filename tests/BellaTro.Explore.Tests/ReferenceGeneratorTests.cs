@@ -6,7 +6,7 @@ using BellaTro.Explore.Model;
 using BellaTro.Explore.Model.Objects;
 using BellaTro.Explore.Model.References;
 using BellaTro.RiskFinder.Tests;
-using System.IO.Compression;
+using BellaTro.SourceInspector.Tests;
 using DocumentFormat.OpenXml.Packaging;
 using X = DocumentFormat.OpenXml.Spreadsheet;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -128,10 +128,7 @@ public class ReferenceGeneratorTests
         using (var document = SpreadsheetDocument.Open(path, true))
         {
             var workbookPart = document.WorkbookPart!;
-            var link = workbookPart.AddNewPart<ExternalWorkbookPart>();
-            var target = link.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/externalLinkPath", new Uri("Other.xlsx", UriKind.Relative));
-            link.ExternalLink = new X.ExternalLink(new X.ExternalBook(new X.SheetNames(new X.SheetName { Val = "Rates" })) { Id = target.Id });
-            workbookPart.Workbook.InsertAfter(new X.ExternalReferences(new X.ExternalReference { Id = workbookPart.GetIdOfPart(link) }), workbookPart.Workbook.Sheets);
+            WorkbookPackage.AddExternalLink(workbookPart, "Other.xlsx", "Rates");
             workbookPart.WorksheetParts.Single().Worksheet.GetFirstChild<X.SheetData>()!
                 .AppendChild(new X.Row(new X.Cell { CellReference = "A1", CellFormula = new X.CellFormula("[1]Rates!A1*2") }) { RowIndex = 1 });
         }
@@ -147,31 +144,14 @@ public class ReferenceGeneratorTests
     public void Queries_AreReadFromThePowerQueryPackageAndPointAtTheirInputs()
     {
         var path = TestWorkbook.Save(BuildModel);
-        var package = new MemoryStream();
-        using (var zip = new ZipArchive(package, ZipArchiveMode.Create, true))
-        using (var writer = new StreamWriter(zip.CreateEntry("Formulas/Section1.m").Open()))
+        using (var document = SpreadsheetDocument.Open(path, true))
         {
-            writer.Write("""
+            WorkbookPackage.AddPowerQuerySection(document.WorkbookPart!, """
                 section Section1;
                 shared SalesQuery = let Source = Excel.CurrentWorkbook(){[Name="Sales"]}[Content] in Source;
                 shared Rate = 0.21 meta [IsParameterQuery=true, Type="Number", IsParameterQueryRequired=true];
                 shared AddVat = (x as number) => x * (1 + Rate);
                 """);
-        }
-        var mashup = new MemoryStream();
-        using (var writer = new BinaryWriter(mashup))
-        {
-            writer.Write(0);
-            writer.Write((int)package.Length);
-            writer.Write(package.ToArray());
-            writer.Write(0);
-            writer.Write(0);
-        }
-        using (var document = SpreadsheetDocument.Open(path, true))
-        {
-            var part = document.WorkbookPart!.AddCustomXmlPart(CustomXmlPartType.CustomXml);
-            using var writer = new StreamWriter(part.GetStream(FileMode.Create));
-            writer.Write($"<DataMashup xmlns=\"http://schemas.microsoft.com/DataMashup\">{Convert.ToBase64String(mashup.ToArray())}</DataMashup>");
         }
 
         var result = new ExcelAnalyzer().Analyze(ExcelReader.LoadFile(path));

@@ -1,6 +1,7 @@
 using BellaTro.RiskFinder.Inspections.Implementation;
 using BellaTro.RiskFinder.Model;
 using BellaTro.RiskFinder.Model.Findings;
+using BellaTro.SourceInspector.Tests;
 using DocumentFormat.OpenXml.Packaging;
 using NPOI.OpenXmlFormats.Spreadsheet;
 using NPOI.SS.UserModel;
@@ -231,10 +232,7 @@ public class InspectionTests
     /// <summary>Links the workbook to Other.xlsx as its first external link ([1] in formulas), as Excel writes it.</summary>
     private static void LinkWorkbook(WorkbookPart part, X.UpdateLinksBehaviorValues? updateLinks)
     {
-        var link = part.AddNewPart<ExternalWorkbookPart>();
-        var target = link.AddExternalRelationship(ExternalLinkPath, new Uri("Other.xlsx", UriKind.Relative));
-        link.ExternalLink = new X.ExternalLink(new X.ExternalBook(new X.SheetNames(new X.SheetName { Val = "Data" })) { Id = target.Id });
-        part.Workbook.InsertAfter(new X.ExternalReferences(new X.ExternalReference { Id = part.GetIdOfPart(link) }), part.Workbook.Sheets);
+        WorkbookPackage.AddExternalLink(part, "Other.xlsx", "Data");
         if (updateLinks != null)
         {
             part.Workbook.WorkbookProperties!.UpdateLinks = updateLinks;

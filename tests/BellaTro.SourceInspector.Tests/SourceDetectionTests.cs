@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.IO.Compression;
 using BellaTro.SourceInspector.Engine.IO;
 using BellaTro.SourceInspector.Model;
 using BellaTro.SourceInspector.Model.Objects;
@@ -185,24 +184,7 @@ public sealed class SourceDetectionTests : IDisposable
         Write(table.AddNewPart<QueryTablePart>(), $"<queryTable xmlns=\"{main}\" name=\"Orders\" connectionId=\"1\"/>");
         if (mashup != null)
         {
-            // The DataMashup stream: version, package parts (a zip with the section), permissions, metadata.
-            var parts = new MemoryStream();
-            using (var zip = new ZipArchive(parts, ZipArchiveMode.Create, true))
-            using (var writer = new StreamWriter(zip.CreateEntry("Formulas/Section1.m").Open()))
-            {
-                writer.Write(mashup);
-            }
-            var data = new MemoryStream();
-            using (var writer = new BinaryWriter(data))
-            {
-                writer.Write(0);
-                writer.Write((int)parts.Length);
-                writer.Write(parts.ToArray());
-                writer.Write(0);
-                writer.Write(0);
-            }
-            Write(workbookPart.AddCustomXmlPart(CustomXmlPartType.CustomXml),
-                $"<DataMashup xmlns=\"http://schemas.microsoft.com/DataMashup\">{Convert.ToBase64String(data.ToArray())}</DataMashup>");
+            WorkbookPackage.AddPowerQuerySection(workbookPart, mashup);
         }
     }
 
@@ -213,10 +195,7 @@ public sealed class SourceDetectionTests : IDisposable
     {
         using var document = SpreadsheetDocument.Open(file, true);
         var workbookPart = document.WorkbookPart!;
-        var link = workbookPart.AddNewPart<ExternalWorkbookPart>();
-        var target = link.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/externalLinkPath", new Uri("rates.xlsx", UriKind.Relative));
-        link.ExternalLink = new S.ExternalLink(new S.ExternalBook(new S.SheetNames(new S.SheetName { Val = "Rates" })) { Id = target.Id });
-        workbookPart.Workbook.InsertAfter(new S.ExternalReferences(new S.ExternalReference { Id = workbookPart.GetIdOfPart(link) }), workbookPart.Workbook.Sheets);
+        WorkbookPackage.AddExternalLink(workbookPart, "rates.xlsx", "Rates");
         var cell = workbookPart.WorksheetParts.Single().Worksheet.Descendants<S.Cell>().Single(x => x.CellReference == address);
         cell.CellFormula = new S.CellFormula(formula);
     }
