@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
@@ -127,10 +128,10 @@ namespace Aspose.Cells
         /// </summary>
         public int Add(int firstRow, int firstColumn, int totalRows, int totalColumns, string address)
         {
-            var type = System.Text.RegularExpressions.Regex.IsMatch(address, @"^('[^']+'|[^!\\/:]+)!\$?[A-Za-z]{1,3}\$?\d+(:\$?[A-Za-z]{1,3}\$?\d+)?$")
+            var type = AreaParser.IsSheetQualified(address)
                 ? HyperlinkType.Document
                 : address.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase) ? HyperlinkType.Email
-                : System.Text.RegularExpressions.Regex.IsMatch(address, "^(?!file:)[A-Za-z][A-Za-z0-9+.-]+:", System.Text.RegularExpressions.RegexOptions.IgnoreCase) ? HyperlinkType.Url
+                : Regex.IsMatch(address, "^(?!file:)[A-Za-z][A-Za-z0-9+.-]+:", RegexOptions.IgnoreCase) ? HyperlinkType.Url
                 : HyperlinkType.File;
             var link = _worksheet.Workbook.Npoi.GetCreationHelper().CreateHyperlink(type);
             link.Address = address;

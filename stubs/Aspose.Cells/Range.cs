@@ -140,6 +140,10 @@ namespace Aspose.Cells
 
         private static readonly Regex Part = new(@"^\$?(?<col>[A-Za-z]{1,3})?\$?(?<row>\d+)?$", RegexOptions.Compiled);
 
+        /// <summary>A reference to one area, sheet-qualified ("Sheet1!$A$1:$B$2", "'My sheet'!A1") or not.</summary>
+        private static readonly Regex Reference = new(
+            @"^(?:(?:'(?<qs>(?:[^']|'')+)'|(?<s>[^'!\[\]:]+))!)?(?<area>\$?[A-Za-z]{0,3}\$?\d*(?::\$?[A-Za-z]{0,3}\$?\d*)?)$", RegexOptions.Compiled);
+
         /// <summary>"A1", "A1:C5", "$A$1:$C$5", "A:C" (whole columns), "1:3" (whole rows).</summary>
         internal static CellArea Parse(string address)
         {
@@ -172,6 +176,13 @@ namespace Aspose.Cells
                 ? name
                 : "'" + name.Replace("'", "''") + "'";
 
+        /// <summary>Whether the text is a place in a workbook named with its sheet, such as "'Details'!A2:J40".</summary>
+        internal static bool IsSheetQualified(string text)
+        {
+            var m = Reference.Match(text);
+            return m.Success && m.Groups["area"].Value.Length > 0 && (m.Groups["qs"].Success || m.Groups["s"].Success);
+        }
+
         /// <summary>
         /// Resolves a reference text such as "=Sheet1!$A$1:$B$2" or "='My sheet'!A1" to a range of this workbook;
         /// null when it is not a plain reference to one area of an existing sheet.
@@ -183,7 +194,7 @@ namespace Aspose.Cells
                 return null;
             }
             var text = reference.Trim().TrimStart('=').Trim();
-            var m = Regex.Match(text, @"^(?:(?:'(?<qs>(?:[^']|'')+)'|(?<s>[^'!\[\]:]+))!)?(?<area>\$?[A-Za-z]{0,3}\$?\d*(?::\$?[A-Za-z]{0,3}\$?\d*)?)$");
+            var m = Reference.Match(text);
             if (!m.Success || m.Groups["area"].Value.Length == 0)
             {
                 return null;
