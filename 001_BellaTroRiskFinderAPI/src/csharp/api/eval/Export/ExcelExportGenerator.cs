@@ -113,8 +113,8 @@ public class ExcelExportGenerator
 		table.ListColumns[2].TotalsCalculation = TotalsCalculation.None;
 		table.ListColumns[3].TotalsCalculation = TotalsCalculation.None;
 		table.ListColumns[4].TotalsCalculation = TotalsCalculation.None;
-		table.ListColumns[5].TotalsCalculation = TotalsCalculation.None;
-		table.ListColumns[6].TotalsCalculation = TotalsCalculation.Sum;
+		table.ListColumns[5].TotalsCalculation = TotalsCalculation.Sum;
+		table.ListColumns[6].TotalsCalculation = TotalsCalculation.None;
 
 		// Set print settings
 		SetPrintSettings(PaperSizeType.PaperA4, PageOrientationType.Portrait, startRow);
