@@ -192,7 +192,7 @@ public class PictureGenerator
         };
         var render = new SheetRender(_worksheet, renderOptions);
 
-        using var ms = new MemoryStream();
+        var ms = new MemoryStream();
         render.ToImage(0, ms);
         var image = Image.FromStream(ms);
 
