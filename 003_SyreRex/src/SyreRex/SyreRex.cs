@@ -209,6 +209,11 @@ namespace SyreRex
                 throw new ApplicationException( "Path to Excel not found." );
             }
 
+            if( fileName != null && fileName.Contains( "\"" ) )
+            {
+                throw new ArgumentException( "Invalid file name." );
+            }
+
             var arguments = !string.IsNullOrEmpty( fileName ) ? $"\"{fileName}\"" : "";
 
             ProcessHelper.StartProcess( excelPath, arguments );
