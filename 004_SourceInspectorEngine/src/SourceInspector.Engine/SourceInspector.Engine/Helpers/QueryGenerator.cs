@@ -52,7 +52,7 @@ public class QueryGenerator(Aspose.Cells.Workbook workbook, ILogger logger)
         var tokens = new CommonTokenStream(lexer);
         var parser = new PowerQueryParser(tokens);
         parser.RemoveErrorListeners();
-        parser.AddErrorListener(new PowerQueryErrorListener(logger, query));
+        parser.ErrorHandler = new BailErrorStrategy();
         parser.Interpreter.PredictionMode = PredictionMode.SLL;
         ParserRuleContext tree;
         try
@@ -63,6 +63,8 @@ public class QueryGenerator(Aspose.Cells.Workbook workbook, ILogger logger)
         {
             tokens.Reset();
             parser.Reset();
+            parser.AddErrorListener(new PowerQueryErrorListener(logger, query));
+            parser.ErrorHandler = new DefaultErrorStrategy();
             parser.Interpreter.PredictionMode = PredictionMode.LL;
             tree = parser.document();
         }
