@@ -47,7 +47,7 @@ public class TableReference : IReference {
     }
 
     public override int GetHashCode() {
-        return HashCode.Combine(ExternalFile, Name, TableColumns, TableSpecifiers, CellRange);
+        return HashCode.Combine(ExternalFile, Name, TableColumns.Aggregate(0, (h, c) => HashCode.Combine(h, c)), TableSpecifiers.Aggregate(0, (h, s) => HashCode.Combine(h, s)), CellRange);
     }
 
     public override string ToString() {
