@@ -459,24 +459,25 @@ namespace BellaTro.Explore.API.Export
                 (15, "Error cells", worksheet => worksheet.CellInfo.ErrorCellCount)
             ];
 
-            IEnumerable<Worksheet> worksheets = _result.Worksheets.Values.OrderBy(x => x.Index);
+            IEnumerable<Worksheet> worksheets = _result.Worksheets.Values.Where(x => FilterWorksheet(x.Name)).OrderBy(x => x.Index);
 
             (int rowStart, int rowEnd) = AddTable(null, columns, worksheets);
 
-            _worksheet.CellRange(rowStart, 1, rowEnd + 1, 2).SetStyle(numberStyle);
-            _worksheet.CellRange(rowStart, 5, rowEnd + 1, 9).SetStyle(numberStyle);
-            ListObject tableAmount = SetTable("TableCells1", rowStart, 0, rowEnd, 2);
+            int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
+            _worksheet.CellRange(rowStart, 1 - shift, rowEnd + 1, 2 - shift).SetStyle(numberStyle);
+            _worksheet.CellRange(rowStart, 5 - 2 * shift, rowEnd + 1, 9 - 2 * shift).SetStyle(numberStyle);
+            ListObject tableAmount = SetTable("TableCells1", rowStart, 0, rowEnd, 2 - shift);
             tableAmount.ShowTotals = true;
-            tableAmount.ListColumns[1].TotalsCalculation = TotalsCalculation.Sum;
-            tableAmount.ListColumns[2].TotalsCalculation = TotalsCalculation.Sum;
+            tableAmount.ListColumns[1 - shift].TotalsCalculation = TotalsCalculation.Sum;
+            tableAmount.ListColumns[2 - shift].TotalsCalculation = TotalsCalculation.Sum;
 
-            ListObject tableType = SetTable("TableCells2", rowStart, 4, rowEnd, 9);
+            ListObject tableType = SetTable("TableCells2", rowStart, 4 - shift, rowEnd, 9 - 2 * shift);
             tableType.ShowTotals = true;
-            tableType.ListColumns[1].TotalsCalculation = TotalsCalculation.Sum;
-            tableType.ListColumns[2].TotalsCalculation = TotalsCalculation.Sum;
-            tableType.ListColumns[3].TotalsCalculation = TotalsCalculation.Sum;
-            tableType.ListColumns[4].TotalsCalculation = TotalsCalculation.Sum;
-            tableType.ListColumns[5].TotalsCalculation = TotalsCalculation.Sum;
+            tableType.ListColumns[1 - shift].TotalsCalculation = TotalsCalculation.Sum;
+            tableType.ListColumns[2 - shift].TotalsCalculation = TotalsCalculation.Sum;
+            tableType.ListColumns[3 - shift].TotalsCalculation = TotalsCalculation.Sum;
+            tableType.ListColumns[4 - shift].TotalsCalculation = TotalsCalculation.Sum;
+            tableType.ListColumns[5 - shift].TotalsCalculation = TotalsCalculation.Sum;
 
             _row += 3;
             int chartIndex = _worksheet.Charts.Add(ChartType.Bar, _row, 0, _row + 12, 3);
@@ -604,14 +605,15 @@ namespace BellaTro.Explore.API.Export
 
             Action<DefinedName> callback = definedName =>
             {
+                int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
                 _worksheet.Cells[_row, 2].SetStyle(hiddenHorizontalAlignment);
 
                 if (definedName.IsHidden)
                 {
-                    _worksheet.CellRange(_row, 0, _row, 4).ApplyStyle(hiddenFontGray, new StyleFlag { FontColor = true });
+                    _worksheet.CellRange(_row, 0, _row, 4 - shift).ApplyStyle(hiddenFontGray, new StyleFlag { FontColor = true });
                 }
 
-                AddReferenceLink(_row, 4);
+                AddReferenceLink(_row, 4 - shift);
             };
 
             (int rowStart, int rowEnd) = AddTable("TableDefinedNames", columns, definedNames, callback);
@@ -786,8 +788,9 @@ namespace BellaTro.Explore.API.Export
 
             Action<PivotTable> callback = _ =>
             {
-                _worksheet.Cells[_row, 3].SetStyle(textStyle);
-                AddReferenceLink(_row, 5);
+                int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
+                _worksheet.Cells[_row, 3 - shift].SetStyle(textStyle);
+                AddReferenceLink(_row, 5 - shift);
             };
 
             AddTable("TablePivotTables", columns, pivotTables, callback);
@@ -881,7 +884,8 @@ namespace BellaTro.Explore.API.Export
 
             IEnumerable<Table> tables = _result.Tables.Values.Where(x => FilterWorksheet(x.Worksheet));
 
-            AddTable("TableTables", columns, tables, _ => AddReferenceLink(_row, 5));
+            int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
+            AddTable("TableTables", columns, tables, _ => AddReferenceLink(_row, 5 - shift));
         }
 
         /// <summary>
