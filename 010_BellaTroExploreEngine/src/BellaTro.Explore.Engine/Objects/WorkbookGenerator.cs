@@ -34,13 +34,13 @@ public class WorkbookGenerator
             FileSizeBytes = file.Exists ? (int) file.Length : 0,
             FileType = fileType,
             LastWriteTime = file.LastWriteTime,
-            HasVba = fileType == WorkbookFileType.Xlsm && _workbook.HasMacro,
+            HasVba = _workbook.HasMacro,
             IsEncrypted = _workbook.Settings.IsEncrypted,
             IsProtected = _workbook.Settings.IsProtected,
             CalculationMode = GetWorkbookCalculationMode(),
             Properties = GetWorkbookProperties(),
             CellInfo = GetWorkbookCellInfo(),
-            VbaInfo = fileType == WorkbookFileType.Xlsm
+            VbaInfo = _workbook.HasMacro
                 ? GetWorkbookVbaInfo()
                 : null,
         };
