@@ -157,7 +157,7 @@ namespace BellaTro.RiskFinder.Analysis.Implementation
             var potentialClusters = new List<List<CellRange>>();
             foreach (IGrouping<Block, CellRange> group in locationsPerBlock)
             {
-                var locations = group.Where(x => x.RowCount == 1).ToList();
+                var locations = group.Where(x => x.RowCount == 1 || x.ColumnCount == 1).ToList();
                 if (locations.Count <= 1) continue;
 
                 if (locations.All(x => x.RowCount == 1))
