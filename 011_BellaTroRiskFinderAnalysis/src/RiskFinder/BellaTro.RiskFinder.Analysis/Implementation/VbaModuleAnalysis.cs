@@ -23,10 +23,10 @@ public class VbaModuleAnalysis
         var commonTokenStream = new CommonTokenStream(lexer);
         var parser = new VBAParser(commonTokenStream);
         parser.RemoveErrorListeners();
-        parser.AddErrorListener(new VbaParserErrorListener(_logger, _vbaModule));
 
         // First try SLL for speed
         parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.SLL;
+        parser.ErrorHandler = new BailErrorStrategy();
 
         ParserRuleContext context;
         try
@@ -38,7 +38,9 @@ public class VbaModuleAnalysis
             // Retry with full LL prediction
             commonTokenStream.Reset();
             parser.Reset();
+            parser.AddErrorListener(new VbaParserErrorListener(_logger, _vbaModule));
             parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.LL;
+            parser.ErrorHandler = new DefaultErrorStrategy();
             context = parser.startRule();
         }
 
