@@ -312,7 +312,7 @@ namespace BellaTro.RiskFinder.Analysis
                                 _cellIslands.RemoveAt(i);
                                 Add(existingRange.Copy(endRow: cellRange.StartRow - 1));
                                 Add(existingRange.Copy(startRow: cellRange.EndRow + 1));
-                                return;
+                                continue;
                             }
 
                         case CellRangeOverlap.AcrossTop:
