@@ -372,6 +372,7 @@ namespace BellaTro.RiskFinder.Analysis.Utility
                 if (_islands[i-1].Contains(_islands[i]))
                 {
                     _islands.RemoveAt(i);
+                    i--;
                 }
             }
         }
