@@ -122,17 +122,18 @@ public class DoubleCount : FormulaInspection
 
             foreach (var functionArg in currentNode.GetFunctionArguments().Select(x => x.SkipToRelevant()).Where(x => x.IsFunction()))
             {
+                var argGroup = formulaGroup;
                 if (!IsEquivalentFunction(currentNode.GetFunction(), functionArg.GetFunction()))
                 {
-                    formulaGroup = new FormulaGroup(functionArg.GetFunction());
-                    relevantFormulaGroups.Add(formulaGroup);
+                    argGroup = new FormulaGroup(functionArg.GetFunction());
+                    relevantFormulaGroups.Add(argGroup);
                 }
 
-                nodeStack.Push((functionArg, formulaGroup));
+                nodeStack.Push((functionArg, argGroup));
 
                 if (formulaParts.TryGetValue(functionArg, out var formulaPart))
                 {
-                    formulaGroup.FormulaParts.Add(formulaPart);
+                    argGroup.FormulaParts.Add(formulaPart);
                 }
             }
         }
