@@ -163,15 +163,15 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
             int GetCacheRecordIndex(ZipArchiveEntry pivotTableRel)
             {
-                var cacheDefinitionIndex = GetMatchedIndex(pivotTableRel, @"\.\./pivotCache/pivotCacheDefinition(\d)\.xml");
-                var pivotCacheDefinitionRel = zipEntries.FirstOrDefault(i => i.FullName.Contains($"pivotCache/_rels/pivotCacheDefinition{cacheDefinitionIndex}"));
+                var cacheDefinitionIndex = GetMatchedIndex(pivotTableRel, @"\.\./pivotCache/pivotCacheDefinition(\d+)\.xml");
+                var pivotCacheDefinitionRel = zipEntries.FirstOrDefault(i => i.FullName.Contains($"pivotCache/_rels/pivotCacheDefinition{cacheDefinitionIndex}.xml"));
 
                 if (pivotCacheDefinitionRel == null)
                 {
                     return -1;
                 }
 
-                return GetMatchedIndex(pivotCacheDefinitionRel, @"pivotCacheRecords(\d)\.xml");
+                return GetMatchedIndex(pivotCacheDefinitionRel, @"pivotCacheRecords(\d+)\.xml");
             }
 
             int GetMatchedIndex(ZipArchiveEntry file, string pattern)
@@ -193,7 +193,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                     continue; // Unknown source cache
 
                 var entryLength = zipEntries
-                    .First(e => e.FullName.Contains($"pivotCache/pivotCacheRecords{cacheRecordsIndex}"))
+                    .First(e => e.FullName.Contains($"pivotCache/pivotCacheRecords{cacheRecordsIndex}.xml"))
                     .CompressedLength;
 
                 if (entryLength > LargeSubComponentThreshold)
