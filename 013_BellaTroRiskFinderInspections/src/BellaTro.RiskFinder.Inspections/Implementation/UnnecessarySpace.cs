@@ -33,7 +33,7 @@ public class UnnecessarySpace(Workbook workbook, ExcelAnalysis analysis) : CellI
                     locationCollections[region] = new CellRangeCollection();
 
                 locationCollections[region].Add(_analysis.GetCellsWith(
-                    CellClassification.UnnecessarySpace, unnecessarySpace));
+                    CellClassification.UnnecessarySpace, region));
             }
         }
 
