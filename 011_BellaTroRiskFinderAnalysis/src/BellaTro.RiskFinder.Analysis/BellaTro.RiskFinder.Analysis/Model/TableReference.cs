@@ -51,7 +51,7 @@ public class TableReference : IReference
         return Equals((TableReference)obj);
     }
 
-    public override int GetHashCode() => HashCode.Combine(Name, TableColumns, TableSpecifiers, CellRange);
+    public override int GetHashCode() => HashCode.Combine(Name, TableColumns.Aggregate(0, (h, c) => HashCode.Combine(h, c)), TableSpecifiers.Aggregate(0, (h, s) => HashCode.Combine(h, s)), CellRange);
 
     public override string ToString()
     {
