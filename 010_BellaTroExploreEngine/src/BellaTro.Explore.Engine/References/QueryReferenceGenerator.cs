@@ -52,9 +52,9 @@ namespace BellaTro.Explore.Engine.References
             PowerQueryParser parser = new(tokenStream);
 
             parser.RemoveErrorListeners();
-            parser.AddErrorListener(new PowerQueryErrorListener(_logger, query));
 
             parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.SLL;
+            parser.ErrorHandler = new BailErrorStrategy();
 
             ParserRuleContext tree;
             try
@@ -66,7 +66,9 @@ namespace BellaTro.Explore.Engine.References
                 // Fall back on LL prediction mode, which is slower but more complete
                 tokenStream.Reset();
                 parser.Reset();
+                parser.AddErrorListener(new PowerQueryErrorListener(_logger, query));
                 parser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.LL;
+                parser.ErrorHandler = new DefaultErrorStrategy();
                 tree = parser.document();
             }
 

@@ -54,9 +54,9 @@ namespace BellaTro.Explore.Engine.References
             var vbaParser = new VBAParser(tokenStream);
 
             vbaParser.RemoveErrorListeners();
-            vbaParser.AddErrorListener(new VbaReferenceErrorListener(_logger, vbaModule));
 
             vbaParser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.SLL;
+            vbaParser.ErrorHandler = new BailErrorStrategy();
             Antlr4.Runtime.ParserRuleContext startRule;
             try
             {
@@ -66,7 +66,9 @@ namespace BellaTro.Explore.Engine.References
             {
                 tokenStream.Reset();
                 vbaParser.Reset();
+                vbaParser.AddErrorListener(new VbaReferenceErrorListener(_logger, vbaModule));
                 vbaParser.Interpreter.PredictionMode = Antlr4.Runtime.Atn.PredictionMode.LL;
+                vbaParser.ErrorHandler = new DefaultErrorStrategy();
                 startRule = vbaParser.startRule();
             }
 
