@@ -103,6 +103,14 @@ public class ApiTests(WebApplicationFactory<Program> factory) : IClassFixture<We
         using var export = new XSSFWorkbook(destination);
         Assert.NotNull(export.GetSheet("Summary"));
         Assert.Equal(HttpStatusCode.InternalServerError, missing.StatusCode);
+
+        // One worksheet's export lists that worksheet only, and its tables lose the worksheet column.
+        var report = Path.Combine(Path.GetDirectoryName(destination)!, "report.xlsx");
+        await client.PostAsJsonAsync($"/api/analyze/{result.Guid}/export", new ExportRequest { Destination = report, FilterWorksheet = "Report" });
+        using var filtered = new XSSFWorkbook(report);
+        var tables = ((XSSFSheet)filtered.GetSheet("Cells")).GetTables().ToDictionary(t => t.Name, t => t.GetCTTable().@ref);
+        Assert.Equal("A3:B5", tables["TableCells1"]);
+        Assert.Equal("D3:H5", tables["TableCells2"]);
     }
 
     [Fact]

@@ -64,7 +64,9 @@ public class EndpointTests(ServiceFixture service) : IClassFixture<ServiceFixtur
 
         Assert.Equal(destination, (await response.Content.ReadFromJsonAsync<ExportResponse>())!.Path);
         using var export = new XSSFWorkbook(destination);
-        Assert.NotNull(export.GetSheet("Summary"));
+        // The summary table totals the Total column.
+        var summary = ((XSSFSheet)export.GetSheet("Summary")).GetTables().Single().GetCTTable().tableColumns.tableColumn;
+        Assert.Equal("Total", Assert.Single(summary, c => c.totalsRowFunction == NPOI.OpenXmlFormats.Spreadsheet.ST_TotalsRowFunction.sum).name);
         var details = export.GetSheet("Details");
         Assert.True(details.LastRowNum >= entry.Result.Findings.Count);
         // The "Find it" and "Fix it" columns hold the findings' texts without markup.

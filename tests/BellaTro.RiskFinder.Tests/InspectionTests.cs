@@ -51,6 +51,7 @@ public class InspectionTests
         { "=A1+A2+A3+A4+A5+A6+A7+A8+A9+A10+A11+A12", ["64 Weakness"] },
         { "=SUM(A1)+MAX(A1)-MIN(A1)*AVERAGE(A1)/COUNT(A1)&ABS(A1)", ["84 Risk"] },
         { "=A1&\"" + new string('x', 200) + "\"", ["113 Weakness"] },
+        { "=SUM(ROUND(A3,0),SUM(A1:A2),A1)", ["74 Observation"] },
     };
 
     [Theory]
@@ -172,6 +173,24 @@ public class InspectionTests
         object[] cells = ["A1", 1, "B1", 2, "C1", 3, "D1", 4, "E1", 5, "F1", 6, "G1", 7,
             "A2", "=A1*3", "B2", "=B1*3", "C2", "=C1*3", "E2", "=E1*3", "F2", "=F1*3", "G2", "=G1*3"];
         Assert.Equal(expected, Findings(interruption == "" ? cells : [.. cells, "D2", interruption]).Where(f => f.StartsWith("40 ") || f.StartsWith("41 ") || f.StartsWith("42 ")).ToArray());
+    }
+
+    [Fact]
+    public void InterruptionInspections_FindTheCellThatBreaksAColumn()
+    {
+        object[] cells = ["A1", 1, "A2", 2, "A3", 3, "A4", 4, "A5", 5, "A6", 6, "A7", 7,
+            "B1", "=A1*3", "B2", "=A2*3", "B3", "=A3*3", "B4", 8, "B5", "=A5*3", "B6", "=A6*3", "B7", "=A7*3"];
+        Assert.Contains("40 Weakness", Findings(cells));
+    }
+
+    [Fact]
+    public void DeprecatedFunction_AdvisesAFunctionThatExcelHas()
+    {
+        var result = TestWorkbook.Inspect([.. Numbers, "C1", "=NORMSDIST(A1)+LOGINV(0.5,A1,1)"]);
+
+        var advice = result.Findings.Where(f => f.InspectionId == 78).Select(f => f.ImprovementText).ToList();
+        Assert.Contains(advice, x => x.Contains("NORM.S.DIST"));
+        Assert.Contains(advice, x => x.Contains("LOGNORM.INV"));
     }
 
     [Fact]

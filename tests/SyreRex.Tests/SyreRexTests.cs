@@ -98,9 +98,11 @@ public sealed class SyreRexTests : IDisposable
         Assert.Contains("at SyreRex.ExcelHelper..ctor", output);
     }
 
-    [Fact]
+    [Theory]
+    [InlineData(F, FilePath + "\n")]
+    [InlineData(F + "%22+%2Fx+%22", null)] // a quote would end the quoted file name and add switches
     [System.Runtime.Versioning.UnsupportedOSPlatform("windows")]
-    public void StartExcel_StartsExcelFromAppPathsWithTheFile()
+    public void StartExcel_StartsExcelFromAppPathsWithTheFile(string file, string? expected)
     {
         var excel = Path.Combine(_home, "excel");
         var received = Path.Combine(_home, "excel-arguments.txt");
@@ -110,9 +112,15 @@ public sealed class SyreRexTests : IDisposable
         new XElement("values", new XElement("value", new XAttribute("name", ""), new XAttribute("type", "string"), excel))
             .Save(Path.Combine(appPath.FullName, "values.xml"));
 
-        Run("ralbevel://start-excel/" + F);
+        var output = Run("ralbevel://start-excel/" + file);
 
+        if (expected == null)
+        {
+            Assert.Contains("System.ArgumentException: Invalid file name.", output);
+            Assert.False(File.Exists(received));
+            return;
+        }
         for (var i = 0; i < 100 && !File.Exists(received); i++) Thread.Sleep(100);
-        Assert.Equal(FilePath + "\n", File.ReadAllText(received));
+        Assert.Equal(expected, File.ReadAllText(received));
     }
 }
