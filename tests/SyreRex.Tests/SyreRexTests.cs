@@ -14,8 +14,8 @@ public sealed class SyreRexTests : IDisposable
     private static readonly string Exe = typeof(SyreRexTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
         .Single(a => a.Key == "SyreRexExe").Value!;
 
-    // The workbook path as RalbevelLink (013) encodes it: "ralbevel://" + method + "/" + the arguments joined by "/",
-    // each through WebUtility.UrlEncode. The links below are made that way, without referencing 013.
+    // The workbook path as RalbevelLink (BellaTro.RiskFinder.Inspections) encodes it: "ralbevel://" + method + "/" + the arguments joined by "/",
+    // each through WebUtility.UrlEncode. The links below are made that way, without referencing that project.
     private const string FilePath = @"C:\Users\Ann\Risk Models\Q1 #2 (50%).xlsx";
     private const string F = "C%3A%5CUsers%5CAnn%5CRisk+Models%5CQ1+%232+(50%25).xlsx";
 
