@@ -473,8 +473,8 @@ namespace BellaTro.RiskFinder.Analysis
         /// <returns>Binary number characterizing the overlap</returns>
         private static CellRangeOverlap CalculateOverlap(CellRange a, CellRange b, bool includeEdges = true)
         {
-            var cond = a.Overlaps(b);
-            if (cond == false)
+            var overlaps = a.Overlaps(b);
+            if (overlaps == false)
             {
                 return CellRangeOverlap.Separate;
             }

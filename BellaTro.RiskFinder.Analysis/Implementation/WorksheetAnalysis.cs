@@ -185,18 +185,18 @@ namespace BellaTro.RiskFinder.Analysis.Implementation
 
         private static List<CellRange> CreateFormulaClusters(List<List<CellRange>> potentialClusters)
         {
-            var rv = new List<CellRange>();
+            var formulaClusters = new List<CellRange>();
             foreach (var potentialCluster in potentialClusters)
             {
                 var bounding = CellRangeHelper.GetBoundingRanges(potentialCluster);
 
                 if (potentialCluster.Sum(x => x.CellCount) >= FormulaClusterThreshold * bounding.CellCount)
                 {
-                    rv.Add(bounding);
+                    formulaClusters.Add(bounding);
                 }
             }
 
-            return rv;
+            return formulaClusters;
         }
     }
 }

@@ -17,8 +17,8 @@ namespace BellaTro.RiskFinder.Analysis.Model {
         }
 
         public void AddUsage(string name, (ExcelObjectType ObjectType, string Location) location) {
-            if (_usages.TryGetValue(name, out HashSet<(ExcelObjectType, string)> l)) {
-                l.Add(location);
+            if (_usages.TryGetValue(name, out HashSet<(ExcelObjectType, string)> locations)) {
+                locations.Add(location);
             } else {
                 throw new ArgumentException($"External connection '{name}' does not exist.");
             }

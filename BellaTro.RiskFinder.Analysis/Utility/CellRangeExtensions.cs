@@ -84,25 +84,25 @@ public static class CellRangeExtensions
     /// </summary>
     public static bool IsTrailing(this CellRange cellRange, CellRange container)
     {
-        var columnMatch = cellRange.EndRow == container.EndRow;
-        var rowMatch = cellRange.EndColumn == container.EndColumn;
+        var rowMatch = cellRange.EndRow == container.EndRow;
+        var columnMatch = cellRange.EndColumn == container.EndColumn;
 
         if (IsHorizontalRange(container))
-        {
-            return rowMatch;
-        }
-
-        if (IsVerticalRange(container))
         {
             return columnMatch;
         }
 
+        if (IsVerticalRange(container))
+        {
+            return rowMatch;
+        }
+
         // Special case for range with same number of columns and rows, check either.
         return container.ColumnCount == container.RowCount
-                   ? rowMatch || columnMatch
+                   ? columnMatch || rowMatch
                    : container.ColumnCount <= container.RowCount
-                       ? columnMatch
-                       : rowMatch; // prioritize column check if evenly divided
+                       ? rowMatch
+                       : columnMatch; // prioritize column check if evenly divided
     }
 
     /// <summary>

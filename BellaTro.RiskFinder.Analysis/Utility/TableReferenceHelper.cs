@@ -33,8 +33,8 @@ namespace BellaTro.RiskFinder.Analysis.Utility
 			}
 			else if (location != null)
 			{
-				var obj = workbook.GetCell(location);
-				table = obj.GetTable();
+				var cell = workbook.GetCell(location);
+				table = cell.GetTable();
 				sheet = location.Worksheet;
 			}
 
