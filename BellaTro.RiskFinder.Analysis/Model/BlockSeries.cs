@@ -80,7 +80,7 @@ namespace BellaTro.RiskFinder.Analysis.Model
 				if (Counts[type] > maxOccurences)
 				{
 					maxOccurences = Counts[type];
-					if ((float) maxOccurences / Counts[BlockSeriesType.NonEmpty] >= 0.8f)
+					if ((float) maxOccurences / Counts[BlockSeriesType.NonEmpty] >= MainThreshold)
 						mainType = type;
 					if (maxOccurences == Counts[BlockSeriesType.NonEmpty])
 					{
@@ -98,7 +98,7 @@ namespace BellaTro.RiskFinder.Analysis.Model
 
 			var x = values.OrderByDescending(x => x.Value).First();
 			var total = values.Sum(x => x.Value);
-			return x.Value / (float) total >= 0.8f ? x.Key : null;
+			return x.Value / (float) total >= MainThreshold ? x.Key : null;
 		}
 
 		public float GetFraction(BlockSeriesType type) => Counts[type] / (float) Length;
