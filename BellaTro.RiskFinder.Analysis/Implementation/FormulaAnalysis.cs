@@ -224,8 +224,7 @@ public class FormulaAnalysis
         // External reference
         string fileName = reference.FilePath != null ? Path.Combine(reference.FilePath, reference.FileName) : reference.FileName;
         string address = reference.LocationString;
-        ExternalReference externalReference = new (fileName, address);
-        return externalReference;
+        return new ExternalReference(fileName, address);
     }
 
     private CellReference CreateCellReference(ParserReference reference, string worksheet)
@@ -239,8 +238,7 @@ public class FormulaAnalysis
             return null;
         }
 
-        CellReference cellReference = new (worksheet, start, end);
-        return cellReference;
+        return new CellReference(worksheet, start, end);
     }
 
     private DefinedNameReference CreateDefinedNameReference(ParserReference reference, Model.Formula formula)
@@ -262,8 +260,7 @@ public class FormulaAnalysis
             return null;
         }
 
-        DefinedNameReference definedNameReference = new (name, scope);
-        return definedNameReference;
+        return new DefinedNameReference(name, scope);
     }
 
     private TableReference CreateTableReference(ParserReference reference, Model.Formula formula)
@@ -282,8 +279,7 @@ public class FormulaAnalysis
             return null;
         }
         
-        TableReference tableReference = new (name, columnNames, specifiers, range);
-        return tableReference;
+        return new TableReference(name, columnNames, specifiers, range);
     }
 
     private void RegisterExternalReference(Model.Formula formula, ExternalReference externalReference)

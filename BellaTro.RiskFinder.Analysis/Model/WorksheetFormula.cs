@@ -46,7 +46,6 @@ public class WorksheetFormula : Formula
         }
 
         var formula = workbook.GetFormula(formulaCell);
-        var formulaAnalyzer = new FormulaAnalyzer(formula);
-        return (formula, formulaAnalyzer);
+        return (formula, new FormulaAnalyzer(formula));
     }
 }

@@ -194,9 +194,7 @@ public class PictureGenerator
 
         var ms = new MemoryStream();
         render.ToImage(0, ms);
-        var image = Image.FromStream(ms);
-
-        return image;
+        return Image.FromStream(ms);
     }
 
     private Image FixImageHeight(Image image)
