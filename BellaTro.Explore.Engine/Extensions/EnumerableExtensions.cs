@@ -7,30 +7,30 @@ public static class EnumerableExtensions
 {
   public static IEnumerable<(int start, int end)> GetConsecutiveRanges(this IEnumerable<int> i)
   {
-    using var enum1 = i.GetEnumerator();
-    var isFirst = enum1.MoveNext();
+    using var enumerator = i.GetEnumerator();
+    var isFirst = enumerator.MoveNext();
 
     // empty sequence => empty sequence
     if (!isFirst)
       yield break;
 
-    var firstElement = enum1.Current;
-    var currentRange = (start: firstElement, end: enum1.Current);
+    var previousElement = enumerator.Current;
+    var currentRange = (start: previousElement, end: enumerator.Current);
 
     // at this point we know we have at least one element
-    while (enum1.MoveNext())
+    while (enumerator.MoveNext())
     {
-      if (enum1.Current - firstElement != 1)
+      if (enumerator.Current - previousElement != 1)
       {
         yield return currentRange;
-        currentRange = (enum1.Current, enum1.Current);
+        currentRange = (enumerator.Current, enumerator.Current);
       }
       else
       {
-        currentRange = (currentRange.start, enum1.Current);
+        currentRange = (currentRange.start, enumerator.Current);
       }
 
-      firstElement = enum1.Current;
+      previousElement = enumerator.Current;
     }
 
     yield return currentRange;

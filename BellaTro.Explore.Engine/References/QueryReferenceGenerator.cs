@@ -86,16 +86,16 @@ namespace BellaTro.Explore.Engine.References
             switch (result.Type)
             {
                 case PowerQueryVisitorResultType.Identifier:
-                    if (result.Value is string identfier)
+                    if (result.Value is string identifier)
                     {
-                        if (identfier.StartsWith('#'))
+                        if (identifier.StartsWith('#'))
                         {
-                            identfier = identfier.Substring(1).Trim('"');
+                            identifier = identifier.Substring(1).Trim('"');
                         }
 
-                        switch (identfier)
+                        switch (identifier)
                         {
-                            case var _ when _excelObjects.Queries.FirstOrDefault(x => x.Name == identfier) is Query query:
+                            case var _ when _excelObjects.Queries.FirstOrDefault(x => x.Name == identifier) is Query query:
                                 return query;
                         }
                     }

@@ -29,16 +29,15 @@ namespace BellaTro.Explore.Engine.References
                 var visitorResults = ParseVbaCode(vbaModule);
                 foreach (var visitorResult in visitorResults)
                 {
-                    var fo = FindExcelObject(visitorResult, vbaModule);
-                    if (fo != null)
+                    var excelObject = FindExcelObject(visitorResult, vbaModule);
+                    if (excelObject != null)
                     {
-                        var or = new VbaReference
+                        yield return new VbaReference
                         {
                             From = vbaModule,
-                            To = fo,
+                            To = excelObject,
                             LineNumber = visitorResult.Context.Start.Line
                         };
-                        yield return or;
                     }
                 }
             }
@@ -96,9 +95,9 @@ namespace BellaTro.Explore.Engine.References
                         _currentWorksheet = ws.Name;
                     }
 
-                    var fo = AnalyzeFormula(result.Argument, $"VBA module {vbaModule.Name}, line {result.Context.Start.Line}")
+                    var excelObject = AnalyzeFormula(result.Argument, $"VBA module {vbaModule.Name}, line {result.Context.Start.Line}")
                         .FirstOrDefault();
-                    return fo ?? ws;
+                    return excelObject ?? ws;
                 }
                 default:
                     return null;
