@@ -45,7 +45,7 @@ namespace BellaTro.Explore.Engine.Objects
         private Chart GenerateChart(Aspose.Cells.Charts.Chart i)
         {
             var chartType = GetChartType(i);
-            var ret = new Chart
+            return new Chart
             {
                 Worksheet = i.Worksheet.Name,
                 CellRange = i.Worksheet.Type == SheetType.Chart ? (string?) null : i.ChartObject.GetCellRange(),
@@ -59,7 +59,6 @@ namespace BellaTro.Explore.Engine.Objects
                 IsPivotChart = i.PivotSource != null,
                 Bytes = GetChartImage(i)
             };
-            return ret;
         }
 
         private string GetChartTitle(Aspose.Cells.Charts.Chart i)

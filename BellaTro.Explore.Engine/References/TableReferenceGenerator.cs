@@ -27,13 +27,11 @@ namespace BellaTro.Explore.Engine.References
 
                     if (source != null)
                     {
-                        TableReference reference = new()
+                        yield return new TableReference
                         {
                             From = table,
                             To = source
                         };
-
-                        yield return reference;
                     }
                 }
             }
