@@ -73,22 +73,22 @@ public class AiExportEndpoint
 
     private static string CreateTempFolder()
     {
-        var executablePath = Path.Combine(Path.GetTempPath(), "BellaTro Explore");
-        var tempPath = Path.Combine(executablePath, Guid.NewGuid().ToString());
+        var parentPath = Path.Combine(Path.GetTempPath(), "BellaTro Explore");
+        var tempPath = Path.Combine(parentPath, Guid.NewGuid().ToString());
 
         // Remove earlier temp folders.
-        RemoveEarlierFolders(executablePath);
+        RemoveEarlierFolders(parentPath);
 
         Directory.CreateDirectory(tempPath);
 
         return tempPath;
     }
 
-    private static void RemoveEarlierFolders(string executablePath)
+    private static void RemoveEarlierFolders(string parentPath)
     {
-        if (Directory.Exists(executablePath))
+        if (Directory.Exists(parentPath))
         {
-            var folders = Directory.GetDirectories(executablePath);
+            var folders = Directory.GetDirectories(parentPath);
             foreach (var folder in folders)
             {
                 try
