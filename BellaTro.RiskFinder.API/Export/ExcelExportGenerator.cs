@@ -42,9 +42,9 @@ public class ExcelExportGenerator
 		// Create mappings
 		var inspector = new ExcelInspector(null);
 		_categoryNames = inspector.GetCategories()
-			.ToDictionary(by => by.Id, @do => @do.Name);
+			.ToDictionary(category => category.Id, category => category.Name);
 		_inspectionNames = inspector.GetInspections()
-			.ToDictionary(ic => ic.Id, id => id.Name);
+			.ToDictionary(inspection => inspection.Id, inspection => inspection.Name);
 	}
 
 	public Workbook Generate()
@@ -399,9 +399,9 @@ public class ExcelExportGenerator
 		if (_result.Findings.Count > 0)
 		{
 			var findings = _result.Categories
-				.SelectMany(aok => aok.Inspections)
-				.SelectMany(aol => aol.Findings)
-				.Select(aom => _result.Findings[aom]);
+				.SelectMany(categoryInspections => categoryInspections.Inspections)
+				.SelectMany(inspectionFindings => inspectionFindings.Findings)
+				.Select(findingId => _result.Findings[findingId]);
 
 			foreach (var finding in findings)
 			{
