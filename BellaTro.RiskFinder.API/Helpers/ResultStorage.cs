@@ -29,8 +29,7 @@ public class ResultStorage
     public string GetResultPath(string filePath)
     {
         var hash = CalculateHash(filePath);
-        var path = Path.Combine(StorageFolder, hash);
-        return path;
+        return Path.Combine(StorageFolder, hash);
     }
 
     private string CalculateHash(string filePath)

@@ -27,7 +27,7 @@ public class WarmupService : IHostedService
         var stopwatch = Stopwatch.StartNew();
         var spreadsheet = Path.GetFullPath("Assets\\bellatro-sample.xlsm");
         var workbook = new Workbook(FileHelper.GetEmbeddedFile(@"Assets\bellatro-sample.xlsm")) { FileName = spreadsheet };
-        var inspector = new Engine.ExcelInspector((ILogger?)null);
+        var inspector = new Engine.ExcelInspector(null);
         inspector.Inspect(workbook, CancellationToken.None);
         _logger.LogInformation("Engine warmup finished. Took {ElapsedSeconds} s.", stopwatch.Elapsed.ToString(@"s\.fff"));
     }
