@@ -38,7 +38,7 @@ public static class FindingTextHelper
 		// Prevent | -> else we might end up in another column than the one we intended
 		text = text.Replace("|", @"\|");
 
-		// Prevent * -> ASCII "\*" needed otherwise it won't load in Aspose, see #1004
+		// Prevent * -> ASCII "\*" needed otherwise it won't load in Aspose
 		text = text.Replace("*", @"\*");
 
 		return text;
