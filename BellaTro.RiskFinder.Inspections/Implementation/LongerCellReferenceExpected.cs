@@ -70,7 +70,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
         public CellRange FindExpectedRange(CellRange referencedRange)
         {
-            if (referencedRange.RowCount < 3 && referencedRange.ColumnCount < 3)
+            if (referencedRange.RowCount < MinimumRangeLength && referencedRange.ColumnCount < MinimumRangeLength)
             {
                 return null;
             }
@@ -86,9 +86,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
             if (block == null)
                 return null;
 
-            var range = InspectReferenceInBlock(block, referencedRange);
-
-            return range;
+            return InspectReferenceInBlock(block, referencedRange);
         }
 
         private Block DetermineBlock(CellRange referencedRange)
