@@ -421,7 +421,7 @@ public class ExcelError : CellInspection
 
     private IEnumerable<PromptItem> GetPromptItems(IExcelErrorFinding finding)
     {
-        IEnumerable<PromptItem> items = finding switch
+        return finding switch
         {
             ExcelErrorCellFinding e => e.CellRanges.Select(cellRange => GetCellRangePromptItem(finding.ErrorType, cellRange)),
             ExcelErrorFormulaFinding e => e.CellRanges.Select(cellRange => GetCellRangePromptItem(finding.ErrorType, cellRange)),
@@ -432,8 +432,6 @@ public class ExcelError : CellInspection
             ExcelErrorChartFinding e => [GetObjectPromptItem(finding, "chart **" + e.Chart + "**")],
             _ => [GetObjectPromptItem(finding, "unknown location")]
         };
-
-        return items;
     }
 
     private PromptItem GetCellRangePromptItem(string errorType, CellRange cellRange)

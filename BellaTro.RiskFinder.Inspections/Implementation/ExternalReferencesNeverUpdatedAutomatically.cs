@@ -23,7 +23,7 @@ public class ExternalReferencesNeverUpdatedAutomatically : WorkbookInspection
 	{
 		if (_workbook.Settings.UpdateLinksType == UpdateLinksType.Never && _analysis.ExternalLinks.Count > 0)
 		{
-			ExternalReferencesNeverUpdatedAutomaticallyFinding externalReferencesNeverUpdatedAutomaticallyFinding = new ExternalReferencesNeverUpdatedAutomaticallyFinding
+			yield return new ExternalReferencesNeverUpdatedAutomaticallyFinding
 			{
 				InspectionId = Id,
 				Level = FindingLevel.Weakness,
@@ -33,7 +33,6 @@ public class ExternalReferencesNeverUpdatedAutomatically : WorkbookInspection
 				ImprovementText = GetImprovementText(),
 				IsSingleton = true
 			};
-			yield return externalReferencesNeverUpdatedAutomaticallyFinding;
 		}
 	}
 

@@ -23,7 +23,7 @@ public class ExternalReferencesUpdatedWithoutWarning : WorkbookInspection
 	{
 		if (_workbook.Settings.UpdateLinksType == UpdateLinksType.Always && _analysis.ExternalLinks.Count > 0)
 		{
-			ExternalReferencesUpdatedWithoutWarningFinding externalReferencesUpdatedWithoutWarningFinding = new ExternalReferencesUpdatedWithoutWarningFinding
+			yield return new ExternalReferencesUpdatedWithoutWarningFinding
 			{
 				InspectionId = Id,
 				Level = FindingLevel.Weakness,
@@ -33,7 +33,6 @@ public class ExternalReferencesUpdatedWithoutWarning : WorkbookInspection
 				ImprovementText = GetImprovementText(),
 				IsSingleton = true
 			};
-			yield return externalReferencesUpdatedWithoutWarningFinding;
 		}
 	}
 

@@ -49,10 +49,8 @@ public class HiddenWorksheet : WorksheetInspection
 
     private string GetImprovementText(string worksheet)
     {
-        string text = HiddenWorksheetTexts.ImprovementText
+        return HiddenWorksheetTexts.ImprovementText
             .Replace("{Worksheet}", worksheet)
             .Replace("{{UnhideWorksheetButton}}", RalbevelLink.GoToWorksheet(_workbook, worksheet).ToString("Unhide this worksheet", isButton: true));
-
-        return text;
     }
 }

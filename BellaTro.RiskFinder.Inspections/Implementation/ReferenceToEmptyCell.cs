@@ -56,9 +56,9 @@ public class ReferenceToEmptyCell : FormulaInspection
     {
         var isSingleReference = formula.ParsedFormula.IsSingleReference();
 
-        var relevantExtendedReferences = (isSingleReference
+        var relevantExtendedReferences = isSingleReference
             ? formula.ExtendedReferences
-            : GetRelevantExtendedReferences(formula)) as IEnumerable<ExtendedReference>;
+            : GetRelevantExtendedReferences(formula);
 
         var emptyCellExtendedReferences = GetEmptyCellReferences(relevantExtendedReferences).ToList();
 
