@@ -14,12 +14,12 @@ namespace BellaTro.RiskFinder.Inspections.Helpers
 		/// </summary>
 		public static MultiLookup<CellRange, T> GroupCellResults<T>(IEnumerable<T> cellResults) where T : ICellResult
 		{
-			var keys = new MultiLookup<CellRange, T>();
+			var groupedResults = new MultiLookup<CellRange, T>();
 			var results = new MultiLookup<CellRange, T>(cellResults, x => x.Location);
 			foreach (var range in results.Keys.GetNonOverlappingRanges().OrderBy(x => x.StartRow))
 				foreach (var cellResult in range.GetAllCells().SelectMany(cell => results[cell]))
-					keys.Add(range, cellResult);
-			return keys;
+					groupedResults.Add(range, cellResult);
+			return groupedResults;
 		}
 	}
 }

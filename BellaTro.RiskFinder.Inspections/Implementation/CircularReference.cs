@@ -135,12 +135,12 @@ public class CircularReference : WorkbookInspection
 
 		foreach (var finding in groupedFindings.Values)
 		{
-			var cellsWithSimularChain = finding.CellRanges.Skip(finding.FirstCellRange.CellCount <= 1 ? 1 : 0).ToList();
-			if (cellsWithSimularChain.Any())
+			var cellsWithSimilarChain = finding.CellRanges.Skip(finding.FirstCellRange.CellCount <= 1 ? 1 : 0).ToList();
+			if (cellsWithSimilarChain.Any())
 			{
-				var text = FindingTextHelper.ApplyToAll(_workbook, cellsWithSimularChain,
+				var text = FindingTextHelper.ApplyToAll(_workbook, cellsWithSimilarChain,
 					"Similar circular chains can be found starting from the cell" +
-					(cellsWithSimularChain.Count > 1 ? "s" : ""));
+					(cellsWithSimilarChain.Count > 1 ? "s" : ""));
 				finding.ImprovementText += text;
 			}
 			
@@ -177,9 +177,9 @@ public class CircularReference : WorkbookInspection
 				var index = locationName.IndexOf('!');
 				if (index != -1)
 				{
-					var definedName = locationName.Substring(0, index);
+					var scopeName = locationName.Substring(0, index);
 					locationName = locationName.Substring(index + 1);
-					scope = definedName;
+					scope = scopeName;
 				}
 
 				if (_analysis.DefinedNames.IsUsed(locationName, scope))

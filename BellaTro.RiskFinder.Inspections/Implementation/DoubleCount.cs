@@ -65,7 +65,7 @@ public class DoubleCount : FormulaInspection
                 if (!cellRanges.Any())
                     continue;
 
-                var (indirectRanges, subTotalIndexes) = CollectIndirectRanges(cellRanges, formulaGroup.FunctionName);
+                var (indirectRanges, subtotalRanges) = CollectIndirectRanges(cellRanges, formulaGroup.FunctionName);
 
                 var overlap = CalculateOverlap(cellRanges.Concat(indirectRanges.Values.SelectMany(x => x))).ToList();
                 if (!overlap.Any())
@@ -79,7 +79,7 @@ public class DoubleCount : FormulaInspection
                         Location = formulaCell,
                         References = references.Where(x => usedCells.Any(y => y.Overlaps(x.CellRange))).ToList(),
                         UsedCells = overlap.GetNonOverlappingRanges().OrderBy(x => x.StartRow).ToList(),
-                        Subtotals = subTotalIndexes.GetNonOverlappingRanges().OrderBy(x => x.StartRow).ToList(),
+                        Subtotals = subtotalRanges.GetNonOverlappingRanges().OrderBy(x => x.StartRow).ToList(),
                         Function = _acceptedFunctions[formulaGroup.FunctionName],
                         Frequency = overlap.GroupBy(x => x).Select(x => x.Count()).Max(),
                     });
@@ -150,14 +150,14 @@ public class DoubleCount : FormulaInspection
     /// Collect ranges that are referenced by an identified direct range.
     /// E.g. Ranges A1:A4 and A5:A8 are direct references in formula SUM(A1:A8). If A1:A8 names a SUM formula the indirect ranges are the ranges from that formula.
     /// </summary>
-    private (Dictionary<CellRange, List<CellRange>> indirectRanges, List<CellRange> subTotalIndexes) CollectIndirectRanges(List<CellRange> directRanges, string functionName)
+    private (Dictionary<CellRange, List<CellRange>> indirectRanges, List<CellRange> subtotalRanges) CollectIndirectRanges(List<CellRange> directRanges, string functionName)
     {
         // Key is any of the direct ranges, value are the indirect ranges for that direct range
         Dictionary<CellRange, List<CellRange>> indirectRanges = new();
 
         // Keep track of any indirect subtotal ranges.
         // E.g. if in the formula SUM(A1:SUM(A2:A3)) the SUM(A2:A3) part overlaps with a direct range, then the cell range A2:A3 is marked as being a subtotal range
-        List<CellRange> subTotalIndexes = new();
+        List<CellRange> subtotalRanges = new();
 
         foreach (var directRange in directRanges)
         {
@@ -186,16 +186,16 @@ public class DoubleCount : FormulaInspection
 
                         indirectRanges[directRange].Add(referencedRange);
 
-                        if (!subTotalIndexes.Contains(reference))
+                        if (!subtotalRanges.Contains(reference))
                         {
-                            subTotalIndexes.Add(reference);
+                            subtotalRanges.Add(reference);
                         }
                     }
                 }
             }
         }
 
-        return (indirectRanges, subTotalIndexes);
+        return (indirectRanges, subtotalRanges);
     }
 
     /// <summary>

@@ -47,12 +47,12 @@ public class DoubleOperator : FormulaInspection
         if (doubleOperators.Any())
         {
             var operators = doubleOperators.Select(x => x.Item1).ToList();
-            var operatorNodes2 = doubleOperators.SelectMany(x => x.Item2).ToList();
+            var doubleOperatorNodes = doubleOperators.SelectMany(x => x.Item2).ToList();
 
             foreach (var location in formula.Locations)
             {
-                var formula2 = _workbook.GetFormula(location);
-                var formulaHighlights = FormulaHighlighter.GetNodeHighlights(operatorNodes2);
+                var locationFormula = _workbook.GetFormula(location);
+                var formulaHighlights = FormulaHighlighter.GetNodeHighlights(doubleOperatorNodes);
 
                 yield return new DoubleOperatorFinding
                 {
@@ -62,7 +62,7 @@ public class DoubleOperator : FormulaInspection
                     LocationText = GetLocationText(),
                     ImprovementText = GetImprovementText(operators),
                     CellRanges = new List<CellRange> { location },
-                    Formula = formula2,
+                    Formula = locationFormula,
                     FormulaHighlights = formulaHighlights,
                     Operators = operators
                 };

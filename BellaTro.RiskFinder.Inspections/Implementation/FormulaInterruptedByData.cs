@@ -27,23 +27,23 @@ public class FormulaInterruptedByData : FormulaInspection
 	{
 		foreach (CellRange formulaRange in formula.FormulaClusters.Where((CellRange x) => x.CellCount > 1))
 		{
-			List<CellRange> list = _analysis.GetCellsWith(CellClassification.Data, formulaRange);
-			if (!list.Any() || (from x in list
+			List<CellRange> interruptedRanges = _analysis.GetCellsWith(CellClassification.Data, formulaRange);
+			if (!interruptedRanges.Any() || (from x in interruptedRanges
 				select x.CellCount).Sum() > InterruptedRangeThreshold * (float)formulaRange.CellCount)
 			{
 				continue;
 			}
 			Block containingBlock = _analysis.GetBlock(formulaRange.GetFirstCell());
-			if (!InterruptionsHelper.SkipByOrientation(formulaRange, list, containingBlock))
+			if (!InterruptionsHelper.SkipByOrientation(formulaRange, interruptedRanges, containingBlock))
 			{
 				yield return new FormulaInterruptedByDataFinding
 				{
 					InspectionId = Id,
 					Level = GetFindingLevel(),
 					DescriptionText = GetDescriptionText(),
-					LocationText = GetLocationText(formulaRange, list),
+					LocationText = GetLocationText(formulaRange, interruptedRanges),
 					ImprovementText = GetImprovementText(),
-					CellRanges = list,
+					CellRanges = interruptedRanges,
 					FormulaRange = formulaRange
 				};
 			}
@@ -53,10 +53,10 @@ public class FormulaInterruptedByData : FormulaInspection
 	public override IEnumerable<Finding> Aggregate(List<Finding> findings)
 	{
 		SameInterruptionsInBlockAggregator aggregator = _aggregation.BySameInterruptionsInBlock(FormulaInterruptedByDataTexts.LocationText3);
-		foreach (FindingGroup item in aggregator.Group(findings))
+		foreach (FindingGroup findingGroup in aggregator.Group(findings))
 		{
-			item.First.PromptSuggestion = GetPromptSuggestion(item.Findings);
-			yield return aggregator.Merge(item);
+			findingGroup.First.PromptSuggestion = GetPromptSuggestion(findingGroup.Findings);
+			yield return aggregator.Merge(findingGroup);
 		}
 	}
 
@@ -72,8 +72,8 @@ public class FormulaInterruptedByData : FormulaInspection
 
 	private string GetLocationText(CellRange formulaRange, List<CellRange> interruptedRanges)
 	{
-		string value = ((interruptedRanges.Count == 1 && interruptedRanges.First().CellCount == 1) ? FormulaInterruptedByDataTexts.LocationText1 : FormulaInterruptedByDataTexts.LocationText2);
-		return value.Replace("{{FormulaRange}}", RalbevelLink.GoToCell(_workbook, formulaRange).ToString()).Replace("{{InterruptionLocations}}", interruptedRanges.ToPrettyCommas((CellRange cellRange) => RalbevelLink.GoToCell(_workbook, cellRange).ToString()));
+		string locationText = ((interruptedRanges.Count == 1 && interruptedRanges.First().CellCount == 1) ? FormulaInterruptedByDataTexts.LocationText1 : FormulaInterruptedByDataTexts.LocationText2);
+		return locationText.Replace("{{FormulaRange}}", RalbevelLink.GoToCell(_workbook, formulaRange).ToString()).Replace("{{InterruptionLocations}}", interruptedRanges.ToPrettyCommas((CellRange cellRange) => RalbevelLink.GoToCell(_workbook, cellRange).ToString()));
 	}
 
 	private string GetImprovementText()
@@ -83,8 +83,8 @@ public class FormulaInterruptedByData : FormulaInspection
 
 	private PromptSuggestion GetPromptSuggestion(IEnumerable<Finding> findings)
 	{
-		List<FormulaInterruptedByDataFinding> @this = findings.Cast<FormulaInterruptedByDataFinding>().ToList();
-		string taskText = FormulaInterruptedByDataTexts.PromptTaskText.Replace("{Interruptions}", string.Join("\n", @this.Select(delegate(FormulaInterruptedByDataFinding finding)
+		List<FormulaInterruptedByDataFinding> interruptedFindings = findings.Cast<FormulaInterruptedByDataFinding>().ToList();
+		string taskText = FormulaInterruptedByDataTexts.PromptTaskText.Replace("{Interruptions}", string.Join("\n", interruptedFindings.Select(delegate(FormulaInterruptedByDataFinding finding)
 		{
 			string text = finding.CellRanges.ToPrettyCommas((CellRange cellRange) => $"**{cellRange}**");
 			return $" - The formula range **{finding.FormulaRange}** is interrupted by data at {text}.";
@@ -96,7 +96,7 @@ public class FormulaInterruptedByData : FormulaInspection
 			ReportColumns = FormulaInterruptedByDataTexts.PromptReportColumns,
 			TaskText = taskText,
 			Label = "Resolve interrupted formulas",
-			Groups = @this.Select(GetPromptGroup).ToList()
+			Groups = interruptedFindings.Select(GetPromptGroup).ToList()
 		};
 	}
 

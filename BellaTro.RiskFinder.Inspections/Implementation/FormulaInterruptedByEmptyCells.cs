@@ -24,29 +24,29 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 
 	public override IEnumerable<Finding> Run(WorksheetFormula formula)
 	{
-		foreach (CellRange item in formula.FormulaClusters.Where((CellRange x) => x.CellCount > 1))
+		foreach (CellRange formulaRange in formula.FormulaClusters.Where((CellRange x) => x.CellCount > 1))
 		{
-			List<CellRange> list = (from cellRange in _analysis.GetCellsWith(CellClassification.Empty, item)
-				where !InCorner(cellRange, item)
+			List<CellRange> interruptedRanges = (from cellRange in _analysis.GetCellsWith(CellClassification.Empty, formulaRange)
+				where !InCorner(cellRange, formulaRange)
 				select cellRange).ToList();
-			if (list.Any() && _analysis.Worksheets[formula.Worksheet].MergedCells.Any((CellRange x) => x.Overlaps(item)))
+			if (interruptedRanges.Any() && _analysis.Worksheets[formula.Worksheet].MergedCells.Any((CellRange x) => x.Overlaps(formulaRange)))
 			{
-				list = CellRangeHelper.Except(list, _analysis.Worksheets[formula.Worksheet].MergedCells.Where((CellRange x) => x.Overlaps(item))).ToList();
+				interruptedRanges = CellRangeHelper.Except(interruptedRanges, _analysis.Worksheets[formula.Worksheet].MergedCells.Where((CellRange x) => x.Overlaps(formulaRange))).ToList();
 			}
-			if (list.Any())
+			if (interruptedRanges.Any())
 			{
-				Block containingBlock = _analysis.GetBlock(item.GetFirstCell());
-				if (!InterruptionsHelper.SkipByOrientation(item, list, containingBlock))
+				Block containingBlock = _analysis.GetBlock(formulaRange.GetFirstCell());
+				if (!InterruptionsHelper.SkipByOrientation(formulaRange, interruptedRanges, containingBlock))
 				{
 					yield return new FormulaInterruptedByEmptyCellsFinding
 					{
 						InspectionId = Id,
 						Level = GetFindingLevel(),
 						DescriptionText = GetDescriptionText(),
-						LocationText = GetLocationText(item, list),
+						LocationText = GetLocationText(formulaRange, interruptedRanges),
 						ImprovementText = GetImprovementText(),
-						CellRanges = list,
-						FormulaRange = item
+						CellRanges = interruptedRanges,
+						FormulaRange = formulaRange
 					};
 				}
 			}
@@ -69,10 +69,10 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 	public override IEnumerable<Finding> Aggregate(List<Finding> findings)
 	{
 		SameInterruptionsInBlockAggregator aggregator = _aggregation.BySameInterruptionsInBlock(FormulaInterruptedByEmptyCellsTexts.LocationText3);
-		foreach (FindingGroup item in aggregator.Group(findings))
+		foreach (FindingGroup findingGroup in aggregator.Group(findings))
 		{
-			item.First.PromptSuggestion = GetPromptSuggestion(item.Findings);
-			yield return aggregator.Merge(item);
+			findingGroup.First.PromptSuggestion = GetPromptSuggestion(findingGroup.Findings);
+			yield return aggregator.Merge(findingGroup);
 		}
 	}
 
@@ -88,8 +88,8 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 
 	private string GetLocationText(CellRange formulaRange, List<CellRange> interruptedRanges)
 	{
-		string value = ((interruptedRanges.Count == 1 && interruptedRanges.First().CellCount == 1) ? FormulaInterruptedByEmptyCellsTexts.LocationText1 : FormulaInterruptedByEmptyCellsTexts.LocationText2);
-		return value.Replace("{{FormulaRange}}", RalbevelLink.GoToCell(_workbook, formulaRange).ToString()).Replace("{{InterruptionLocations}}", interruptedRanges.ToPrettyCommas((CellRange cellRange) => RalbevelLink.GoToCell(_workbook, cellRange).ToString()));
+		string locationText = ((interruptedRanges.Count == 1 && interruptedRanges.First().CellCount == 1) ? FormulaInterruptedByEmptyCellsTexts.LocationText1 : FormulaInterruptedByEmptyCellsTexts.LocationText2);
+		return locationText.Replace("{{FormulaRange}}", RalbevelLink.GoToCell(_workbook, formulaRange).ToString()).Replace("{{InterruptionLocations}}", interruptedRanges.ToPrettyCommas((CellRange cellRange) => RalbevelLink.GoToCell(_workbook, cellRange).ToString()));
 	}
 
 	private string GetImprovementText()
@@ -99,8 +99,8 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 
 	private PromptSuggestion GetPromptSuggestion(IEnumerable<Finding> findings)
 	{
-		List<FormulaInterruptedByEmptyCellsFinding> @this = findings.Cast<FormulaInterruptedByEmptyCellsFinding>().ToList();
-		string taskText = FormulaInterruptedByEmptyCellsTexts.PromptTaskText.Replace("{Interruptions}", string.Join("\n", @this.Select(delegate(FormulaInterruptedByEmptyCellsFinding finding)
+		List<FormulaInterruptedByEmptyCellsFinding> interruptedFindings = findings.Cast<FormulaInterruptedByEmptyCellsFinding>().ToList();
+		string taskText = FormulaInterruptedByEmptyCellsTexts.PromptTaskText.Replace("{Interruptions}", string.Join("\n", interruptedFindings.Select(delegate(FormulaInterruptedByEmptyCellsFinding finding)
 		{
 			string text = finding.CellRanges.ToPrettyCommas((CellRange cellRange) => $"**{cellRange}**");
 			return $" - The formula range **{finding.FormulaRange}** is interrupted by empty cells at {text}.";
@@ -112,7 +112,7 @@ public class FormulaInterruptedByEmptyCells : FormulaInspection
 			ReportColumns = FormulaInterruptedByEmptyCellsTexts.PromptReportColumns,
 			TaskText = taskText,
 			Label = "Resolve interrupted formulas",
-			Groups = @this.Select(GetPromptGroup).ToList()
+			Groups = interruptedFindings.Select(GetPromptGroup).ToList()
 		};
 	}
 

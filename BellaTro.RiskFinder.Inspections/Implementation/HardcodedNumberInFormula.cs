@@ -43,19 +43,19 @@ public class HardcodedNumberInFormula : FormulaInspection
 
         if (numbers.Any())
         {
-            var numbers_ = numbers.ToList();
+            var numberList = numbers.ToList();
             var formulaHighlights = FormulaHighlighter.GetNodeHighlights(numberNodes);
             yield return new HardcodedNumberInFormulaFinding
             {
                 InspectionId = Id,
-                Level = GetFindingLevel(numbers_),
+                Level = GetFindingLevel(numberList),
                 DescriptionText = GetDescriptionText(),
                 LocationText = GetLocationText(),
-                ImprovementText = GetImprovementText(numbers_),
+                ImprovementText = GetImprovementText(numberList),
                 CellRanges = formula.Locations.ToList(),
                 Formula = formula.FormulaA1,
                 FormulaHighlights = formulaHighlights,
-                Numbers = numbers_
+                Numbers = numberList
             };
         }
     }
@@ -151,7 +151,7 @@ public class HardcodedNumberInFormula : FormulaInspection
 
     private PromptSuggestion GetPromptSuggestion(IEnumerable<Finding> findings)
     {
-        var list = findings.Cast<HardcodedNumberInFormulaFinding>().SelectMany(finding => finding.Numbers.SelectMany(number => finding.CellRanges.Select(cellRange => (number, cellRange)))).Distinct().OrderBy(x => x.number).ToList();
+        var numberLocations = findings.Cast<HardcodedNumberInFormulaFinding>().SelectMany(finding => finding.Numbers.SelectMany(number => finding.CellRanges.Select(cellRange => (number, cellRange)))).Distinct().OrderBy(x => x.number).ToList();
 
         return new PromptSuggestion
         {
@@ -160,7 +160,7 @@ public class HardcodedNumberInFormula : FormulaInspection
             ReportColumns = Texts.HardcodedNumberInFormulaTexts.PromptReportColumns,
             TaskText = Texts.HardcodedNumberInFormulaTexts.PromptTaskText,
             Label = "Extract hardcoded numbers",
-            Groups = list.GroupBy(x => x.number, x => x.cellRange).Select(GetPromptGroup).ToList(),
+            Groups = numberLocations.GroupBy(x => x.number, x => x.cellRange).Select(GetPromptGroup).ToList(),
             ItemsFormat = PromptItemsFormat.List
         };
     }

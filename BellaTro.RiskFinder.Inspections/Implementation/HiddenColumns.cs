@@ -17,15 +17,15 @@ public class HiddenColumns : WorksheetInspection
 
     public override IEnumerable<Finding> Run(Aspose.Cells.Worksheet worksheet)
     {
-        var hiddenColumns = worksheet.Cells.Columns.Where(x => x.IsHidden).Select(x => x.Index).ToList();
+        var hiddenColumnIndexes = worksheet.Cells.Columns.Where(x => x.IsHidden).Select(x => x.Index).ToList();
 
-        if (hiddenColumns.Any())
+        if (hiddenColumnIndexes.Any())
         {
-            var hiddenColumns_ = new List<CellRange>();
-            foreach (var (firstColumn, lastColumn) in hiddenColumns.GetConsecutiveRanges())
+            var hiddenColumns = new List<CellRange>();
+            foreach (var (firstColumn, lastColumn) in hiddenColumnIndexes.GetConsecutiveRanges())
             {
                 var columns = new CellRange(worksheet.Name, Aspose.Cells.CellsHelper.ColumnIndexToName(firstColumn) + ":" + Aspose.Cells.CellsHelper.ColumnIndexToName(lastColumn));
-                hiddenColumns_.Add(columns);
+                hiddenColumns.Add(columns);
             }
 
             yield return new HiddenColumnsFinding()
@@ -34,8 +34,8 @@ public class HiddenColumns : WorksheetInspection
                 Level = GetFindingLevel(),
                 DescriptionText = GetDescriptionText(),
                 LocationText = GetLocationText(),
-                ImprovementText = GetImprovementText(hiddenColumns_, worksheet.Name),
-                CellRanges = hiddenColumns_
+                ImprovementText = GetImprovementText(hiddenColumns, worksheet.Name),
+                CellRanges = hiddenColumns
             };
         }
     }

@@ -57,7 +57,7 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                 using var fileStream = new FileStream(_workbook.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                 using var archive = new ZipArchive(fileStream, ZipArchiveMode.Read);
-                var largeSubComponents = GetLargePictures()
+                return GetLargePictures()
                     .Concat(GetLargeEmbeddedObjects())
                     .Concat(GetLargeWorksheets(archive.Entries))
                     .Concat(GetLargeExternalLinks(archive.Entries))
@@ -68,8 +68,6 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                     .OrderBy(x => x.Category)
                     .ThenByDescending(x => x.SizeBytes)
                     .ToList();
-
-                return largeSubComponents;
             }
             catch
             {
@@ -119,8 +117,8 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                 var worksheetSize = worksheetEntry.CompressedLength;
                 if (worksheetSize > LargeSubComponentThreshold)
                 {
-                    var worksheetIndexString = int.Parse(worksheetEntry.Name.Split(".")[0].Split("sheet")[1]) - 1;
-                    var worksheetName = _workbook.Worksheets[worksheetIndexString].Name;
+                    var worksheetIndex = int.Parse(worksheetEntry.Name.Split(".")[0].Split("sheet")[1]) - 1;
+                    var worksheetName = _workbook.Worksheets[worksheetIndex].Name;
 
                     yield return new LargeSubComponent(LargeSubComponentCategory.Worksheet, worksheetSize, new List<string> { worksheetName });
                 }
@@ -198,9 +196,9 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
 
                 if (entryLength > LargeSubComponentThreshold)
                 {
-                    var relationIndexString = int.Parse(pivotTableRel.Name.Split(".")[0].Split("pivotTable")[1]) - 1;
-                    var pivotTableRange = pivotTableRanges[relationIndexString].ToString();
-                    var pivotTableName = pivotTables[relationIndexString].Name + "?" + pivotTableRange;
+                    var relationIndex = int.Parse(pivotTableRel.Name.Split(".")[0].Split("pivotTable")[1]) - 1;
+                    var pivotTableRange = pivotTableRanges[relationIndex].ToString();
+                    var pivotTableName = pivotTables[relationIndex].Name + "?" + pivotTableRange;
 
                     if (!totalCacheSizePerCache.TryAdd(cacheRecordsIndex, new LargeSubComponent(LargeSubComponentCategory.PivotCache, entryLength, new List<string> { pivotTableName })))
                     {
@@ -215,14 +213,14 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
         public static double ConvertToMegaBytes(long bytes)
         {
             var exactMegaBytes = bytes / 1024.0 / 1024.0;
-            var signifiantDigits = 3;
+            var significantDigits = 3;
 
             if (exactMegaBytes == 0)
             {
                 return 0;
             }
 
-            double exp = Math.Pow(10, (Math.Floor(Math.Log10(Math.Abs(exactMegaBytes))) + 1) - signifiantDigits);
+            double exp = Math.Pow(10, (Math.Floor(Math.Log10(Math.Abs(exactMegaBytes))) + 1) - significantDigits);
             return exp * Math.Truncate(exactMegaBytes / exp);
         }
 

@@ -125,9 +125,9 @@ namespace BellaTro.RiskFinder.Inspections.Implementation
                 {
                     var numericTextCells = _analysis.GetCellsWith(CellClassification.NumericText, reference.ReferencedRange).ToList();
 
-                    foreach (var cellRangeWithAT in numericTextCells)
+                    foreach (var numericTextCell in numericTextCells)
                     {
-                        numericTextReferences.Add(reference.Transform(cellRangeWithAT));
+                        numericTextReferences.Add(reference.Transform(numericTextCell));
                         functionNames.Add(formulaPart.FunctionName);
                     }
                 }

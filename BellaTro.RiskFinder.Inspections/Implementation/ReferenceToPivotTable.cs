@@ -82,15 +82,15 @@ public class ReferenceToPivotTable : FormulaInspection
 
     private IEnumerable<ReferencedPivotTable> GetReferencedPivotTables(CellRange reference)
     {
-        var pivotTableIndices = new HashSet<PivotTable>();
+        var pivotTables = new HashSet<PivotTable>();
         var tableCells = _analysis.GetCellsWith(CellClassification.PivotTable, reference).SelectMany(x => x.GetCells());
         foreach (var (row, column) in tableCells)
         {
             var pivotTable = _workbook.Worksheets[reference.Worksheet].PivotTables[row, column];
-            pivotTableIndices.Add(pivotTable);
+            pivotTables.Add(pivotTable);
         }
 
-        foreach (var pivotTable in pivotTableIndices)
+        foreach (var pivotTable in pivotTables)
         {
             var pivotTableLocation = pivotTable.TableRange1.ToCellRange(reference.Worksheet);
             yield return new ReferencedPivotTable
