@@ -338,8 +338,7 @@ namespace SyreRex
         private static string[] GetLinkArguments( Uri uri )
         {
             string[] parts = uri.AbsolutePath.Split( new[] { '/' }, StringSplitOptions.RemoveEmptyEntries ).Select( WebUtility.UrlDecode ).ToArray();
-            string[] parts2 = Enumerable.Range( 0, 3 ).Select( i => parts.Skip( i ).FirstOrDefault() ).ToArray();
-            return parts2;
+            return Enumerable.Range( 0, 3 ).Select( i => parts.Skip( i ).FirstOrDefault() ).ToArray();
         }
 
 

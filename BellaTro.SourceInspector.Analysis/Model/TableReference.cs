@@ -55,7 +55,6 @@ public class TableReference : IReference {
         var otherSpecifiers = TableSpecifiers.Where(x => x != "@").ToList();
         var onlyRelevantReference = $"{Name}[{at}{(TableColumns.Length + otherSpecifiers.Count == 1 ? TableColumns.Length == 0 ? TableSpecifiers[0] : TableColumns[0] : $"{string.Join(":", TableColumns.Select(x => "[" + x + "]"))}{(otherSpecifiers.Count > 0 ? "," : "")}{string.Join(",", otherSpecifiers)}")}]";
 
-        var result = $"{(ExternalFile != null ? Path.GetFileName(ExternalFile) + "!" : "")}{onlyRelevantReference}";
-        return result;
+        return $"{(ExternalFile != null ? Path.GetFileName(ExternalFile) + "!" : "")}{onlyRelevantReference}";
     }
 }

@@ -24,8 +24,7 @@ public class QueryGenerator(Aspose.Cells.Workbook workbook, ILogger logger)
         query.PowerQuery = powerQuery.FormulaDefinition?.ReplaceLineEndings().Trim('\n', '\r');
         query.PowerQueryItems = powerQuery.PowerQueryFormulaItems.ToDictionary(x => x.Name, x => x.Value);
         query.PowerQueryParameterValue = (powerQuery as PowerQueryFormulaParameter)?.Value;
-        var references = ParsePowerQueryCode(query);
-        return references;
+        return ParsePowerQueryCode(query);
     }
 
 
