@@ -373,9 +373,9 @@ public class SourceDetector
 
                     if (definedNameRange is not null && _analysis.DefinedNames.Contains(definedNameRange.Name, null))
                     {
-                        var name2 = CreateDefinedName(_currentWorkbook.WorkbookId, definedNameRange.Name, null);
-                        DetectSources(name2);
-                        return name2;
+                        var definedName = CreateDefinedName(_currentWorkbook.WorkbookId, definedNameRange.Name, null);
+                        DetectSources(definedName);
+                        return definedName;
                     }
                     else if (definedNameRange is not null)
                     {
@@ -455,16 +455,16 @@ public class SourceDetector
 
     private Query CreateQuery(int workbookId, string name, string? destinationRange)
     {
-        var defaultQuery = new Query(workbookId, name)
+        var query = new Query(workbookId, name)
         { DestinationRange = destinationRange };
 
-        if (_objects.TryGetValue(defaultQuery, out var obj))
+        if (_objects.TryGetValue(query, out var obj))
             return (obj as Query)!;
 
-        defaultQuery.Id = _objects.Count;
-        _objects.Add(defaultQuery);
+        query.Id = _objects.Count;
+        _objects.Add(query);
 
-        return defaultQuery;
+        return query;
     }
 
     private IExcelObject CreateExternalSource(IExcelObject excelObject)
@@ -607,21 +607,21 @@ public class SourceDetector
 
             if (x is CellRange xr && y is CellRange yr)
             {
-                var w = xr.WorkbookId == 0 && yr.WorkbookId == 0
+                var comparison = xr.WorkbookId == 0 && yr.WorkbookId == 0
                     ? _workbook.Worksheets[xr.Worksheet].Index.CompareTo(_workbook.Worksheets[yr.Worksheet].Index)
                     : string.Compare(xr.Worksheet, yr.Worksheet, StringComparison.Ordinal);
 
-                if (w == 0)
+                if (comparison == 0)
                 {
-                    w = xr.StartRow.CompareTo(yr.StartRow);
+                    comparison = xr.StartRow.CompareTo(yr.StartRow);
 
-                    if (w == 0)
+                    if (comparison == 0)
                     {
-                        w = xr.StartColumn.CompareTo(yr.StartColumn);
+                        comparison = xr.StartColumn.CompareTo(yr.StartColumn);
                     }
                 }
 
-                return w;
+                return comparison;
             }
 
             return string.Compare(x.DisplayName, y.DisplayName, StringComparison.Ordinal);

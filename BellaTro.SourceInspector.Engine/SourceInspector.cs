@@ -19,13 +19,13 @@ public class SourceInspector
         _logger = logger ?? NullLogger<SourceInspector>.Instance;
     }
 
-    public SourceInspectionResult Analyze(Aspose.Cells.Workbook workbook, string fileName, string filePath, CancellationToken cancellationToken = default)
+    public SourceInspectionResult Analyze(Aspose.Cells.Workbook workbook, string worksheet, string address, CancellationToken cancellationToken = default)
     {
         cancellationToken.ThrowIfCancellationRequested();
         var analysis = new ExcelAnalyzer(workbook, _logger).Run(cancellationToken);
         cancellationToken.ThrowIfCancellationRequested();
         var sw = System.Diagnostics.Stopwatch.StartNew();
-        var source = new SourceDetector(workbook, analysis, _logger).Run(fileName, filePath);
+        var source = new SourceDetector(workbook, analysis, _logger).Run(worksheet, address);
         Console.WriteLine($"SourceDetector.Run(): {sw.ElapsedMilliseconds} ms");
         return new SourceInspectionResult
         {

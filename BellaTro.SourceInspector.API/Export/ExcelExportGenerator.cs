@@ -46,10 +46,10 @@ namespace BellaTro.SourceInspector.API.Export
         private void InitializeWorkbook(Workbook sourceWorkbook)
         {
             _workbook.Copy(sourceWorkbook);
-            var s = _workbook.CreateStyle();
-            s.Font.Name = "Calibri";
-            s.Font.Size = 11;
-            _workbook.DefaultStyle = s;
+            var defaultStyle = _workbook.CreateStyle();
+            defaultStyle.Font.Name = "Calibri";
+            defaultStyle.Font.Size = 11;
+            _workbook.DefaultStyle = defaultStyle;
             foreach (var worksheet in _workbook.Worksheets)
             {
                 worksheet.ActiveCell = "A1";
@@ -383,7 +383,7 @@ namespace BellaTro.SourceInspector.API.Export
                 .Select((Edge x) => _result.Objects[x.To])
                 .Select(delegate (IExcelObject x)
                 {
-                    string result = x switch
+                    return x switch
                     {
                         CellRange cellRange => cellRange.DisplayName,
                         Connection connection => "Connection '" + connection.DisplayName + "'",
@@ -392,7 +392,6 @@ namespace BellaTro.SourceInspector.API.Export
                         PivotTable pivotTable => "Pivot table '" + pivotTable.DisplayName + "'",
                         _ => x.DisplayName,
                     };
-                    return result;
                 });
             return string.Join(", \n", connectionPoints);
         }

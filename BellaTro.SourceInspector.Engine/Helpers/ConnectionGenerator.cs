@@ -62,9 +62,8 @@ public class ConnectionGenerator(Aspose.Cells.Workbook workbook)
                 }
                 else
                 {
-                    var connection = webQueryConnection;
                     connectionType = "Web Query";
-                    endpoint = new ExternalWebsite(connection.Url);
+                    endpoint = new ExternalWebsite(webQueryConnection.Url);
                 }
                 break;
             case not null when !string.IsNullOrEmpty(connectionNode.SourceFile):
@@ -197,9 +196,9 @@ public class ConnectionGenerator(Aspose.Cells.Workbook workbook)
     /// to link the connection detail to the node elements. This helps with cross-referencing.
     /// </summary>
     /// <returns>Highlights for connection view.</returns>
-    public static List<int> GetHighlights(Connection x, IExcelObject endpoint)
+    public static List<int> GetHighlights(Connection connection, IExcelObject endpoint)
     {
-        var command = x.ConnectionString ?? x.CommandText;
+        var command = connection.ConnectionString ?? connection.CommandText;
         var endpointReference = endpoint switch
         {
             ExternalDatabase database => database.Server,

@@ -15,32 +15,32 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
     private readonly Func<string,string> _nameLookup;
     private readonly List<PowerQueryVisitorResult> _results;
 
-    public PowerQueryVisitor(Query x, Func<string,string> nameLookup)
+    public PowerQueryVisitor(Query query, Func<string,string> nameLookup)
     {
-        _query = x;
+        _query = query;
         _nameLookup = nameLookup;
         _results = new List<PowerQueryVisitorResult>();
     }
 
-    public override object VisitIdentifier_expression(PowerQueryParser.Identifier_expressionContext x)
+    public override object VisitIdentifier_expression(PowerQueryParser.Identifier_expressionContext context)
     {
         _results.Add(new PowerQueryVisitorResult
         {
-            Context = x,
+            Context = context,
             Type = PowerQueryVisitorResultType.Identifier,
-            Value = x.IDENTIFIER().GetText()
+            Value = context.IDENTIFIER().GetText()
         });
 
-        return VisitChildren(x);
+        return VisitChildren(context);
     }
 
-    public override object VisitItem_access_expression(PowerQueryParser.Item_access_expressionContext x)
+    public override object VisitItem_access_expression(PowerQueryParser.Item_access_expressionContext context)
     {
-        if (x.expression().GetText() == "Excel.CurrentWorkbook()")
+        if (context.expression().GetText() == "Excel.CurrentWorkbook()")
         {
-            if (x.item_selector().expression() is PowerQueryParser.Record_expressionContext recordExpr1)
+            if (context.item_selector().expression() is PowerQueryParser.Record_expressionContext recordExpression)
             {
-                foreach (var item in recordExpr1.field_list().children.OfType<PowerQueryParser.FieldContext>())
+                foreach (var item in recordExpression.field_list().children.OfType<PowerQueryParser.FieldContext>())
                 {
                     if (item.field_name().GetText() == "Name")
                     {
@@ -48,7 +48,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
                         {
                             _results.Add(new PowerQueryVisitorResult
                             {
-                                Context = x,
+                                Context = context,
                                 Type = PowerQueryVisitorResultType.ExcelName,
                                 Value = stringExpr.LITERAL().GetText().Trim('"')
                             });
@@ -58,20 +58,20 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             }
         }
 
-        return VisitChildren(x);
+        return VisitChildren(context);
     }
 
-    public override object VisitInvoke_expression(PowerQueryParser.Invoke_expressionContext x)
+    public override object VisitInvoke_expression(PowerQueryParser.Invoke_expressionContext context)
     {
-        var name = x.expression().GetText();
-        var args = x.argument_list()?.expression()?.Select(ResolveExpression).ToArray() ?? Array.Empty<string>();
+        var name = context.expression().GetText();
+        var args = context.argument_list()?.expression()?.Select(ResolveExpression).ToArray() ?? Array.Empty<string>();
 
         switch (name)
         {
             case "File.Contents":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = Path.IsPathFullyQualified(args[0])? new ExternalFile(args[0]) : null
                 });
@@ -81,7 +81,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             case "Folder.Files":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = Path.IsPathFullyQualified(args[0]) ? new ExternalFolder(args[0]) : null
                 });
@@ -97,7 +97,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             case "Web.Headers":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = Uri.TryCreate(args[0], UriKind.Absolute, out _) ? new ExternalWebsite(args[0]) : null
                 });
@@ -110,7 +110,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             case "SapHana.Database":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = new ExternalDatabase(GetDatabaseType(name), args[0], null)
                 });
@@ -125,7 +125,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             case "DB2.Database":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = new ExternalDatabase(GetDatabaseType(name), args[0], args[1])
                 });
@@ -135,7 +135,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
             case "fnSmartFile":
                 _results.Add(new PowerQueryVisitorResult
                 {
-                    Context = x,
+                    Context = context,
                     Type = PowerQueryVisitorResultType.ExternalSource,
                     Value = Path.IsPathFullyQualified(args[0])?
                         (string.IsNullOrEmpty(Path.GetFileName(args[0])) ? new ExternalFolder(args[0]) : new ExternalFile(args[0]))
@@ -145,7 +145,7 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
 
         }
 
-        return VisitChildren(x);
+        return VisitChildren(context);
     }
 
     private string ResolveExpression(PowerQueryParser.ExpressionContext expression)
@@ -166,9 +166,9 @@ internal class PowerQueryVisitor : PowerQueryParserBaseVisitor<object>
         return expression.GetText().Trim('"');
     }
 
-    private string GetDatabaseType(string x)
+    private string GetDatabaseType(string functionName)
     {
-        return x switch
+        return functionName switch
         {
             "AnalysisServices.Database" => "Analysis Services",
             "AnalysisServices.Databases" => "Analysis Services",

@@ -3,8 +3,8 @@ namespace BellaTro.SourceInspector.Engine.Utility;
 
 public static class CollectionExtensions
 {
-    public static object GetValueOrDefault(this DbConnectionStringBuilder x, string k)
+    public static object GetValueOrDefault(this DbConnectionStringBuilder builder, string key)
     {
-        return x.TryGetValue(k, out var r) ? r : null;
+        return builder.TryGetValue(key, out var value) ? value : null;
     }
 }

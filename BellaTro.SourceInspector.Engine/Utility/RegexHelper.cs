@@ -4,8 +4,8 @@ namespace BellaTro.SourceInspector.Engine.Utility;
 
 public static class RegexHelper
 {
-    public static bool IsMatch(string x, string pattern, out Match match)
+    public static bool IsMatch(string input, string pattern, out Match match)
     {
-        return (match = Regex.Match(x, pattern)).Success;
+        return (match = Regex.Match(input, pattern)).Success;
     }
 }
