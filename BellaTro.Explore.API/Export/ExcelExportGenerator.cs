@@ -197,6 +197,11 @@ namespace BellaTro.Explore.API.Export
         private bool FilterWorksheet(string worksheet) => _exportRequest.FilterWorksheet == null || _exportRequest.FilterWorksheet == worksheet;
 
         /// <summary>
+        /// The number of columns that a table's later columns move left by when a worksheet filter removes its worksheet column.
+        /// </summary>
+        private int WorksheetColumnShift => _exportRequest.FilterWorksheet != null ? 1 : 0;
+
+        /// <summary>
         /// Saves the generated Excel file to the path.
         /// </summary>
         /// <param name="path">Path to save file to.</param>
@@ -463,7 +468,7 @@ namespace BellaTro.Explore.API.Export
 
             (int rowStart, int rowEnd) = AddTable(null, columns, worksheets);
 
-            int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
+            int shift = WorksheetColumnShift;
             _worksheet.CellRange(rowStart, 1 - shift, rowEnd + 1, 2 - shift).SetStyle(numberStyle);
             _worksheet.CellRange(rowStart, 5 - 2 * shift, rowEnd + 1, 9 - 2 * shift).SetStyle(numberStyle);
             ListObject tableAmount = SetTable("TableCells1", rowStart, 0, rowEnd, 2 - shift);
@@ -605,15 +610,14 @@ namespace BellaTro.Explore.API.Export
 
             Action<DefinedName> callback = definedName =>
             {
-                int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
                 _worksheet.Cells[_row, 2].SetStyle(hiddenHorizontalAlignment);
 
                 if (definedName.IsHidden)
                 {
-                    _worksheet.CellRange(_row, 0, _row, 4 - shift).ApplyStyle(hiddenFontGray, new StyleFlag { FontColor = true });
+                    _worksheet.CellRange(_row, 0, _row, 4 - WorksheetColumnShift).ApplyStyle(hiddenFontGray, new StyleFlag { FontColor = true });
                 }
 
-                AddReferenceLink(_row, 4 - shift);
+                AddReferenceLink(_row, 4 - WorksheetColumnShift);
             };
 
             (int rowStart, int rowEnd) = AddTable("TableDefinedNames", columns, definedNames, callback);
@@ -788,9 +792,8 @@ namespace BellaTro.Explore.API.Export
 
             Action<PivotTable> callback = _ =>
             {
-                int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
-                _worksheet.Cells[_row, 3 - shift].SetStyle(textStyle);
-                AddReferenceLink(_row, 5 - shift);
+                _worksheet.Cells[_row, 3 - WorksheetColumnShift].SetStyle(textStyle);
+                AddReferenceLink(_row, 5 - WorksheetColumnShift);
             };
 
             AddTable("TablePivotTables", columns, pivotTables, callback);
@@ -884,8 +887,7 @@ namespace BellaTro.Explore.API.Export
 
             IEnumerable<Table> tables = _result.Tables.Values.Where(x => FilterWorksheet(x.Worksheet));
 
-            int shift = _exportRequest.FilterWorksheet != null ? 1 : 0;
-            AddTable("TableTables", columns, tables, _ => AddReferenceLink(_row, 5 - shift));
+            AddTable("TableTables", columns, tables, _ => AddReferenceLink(_row, 5 - WorksheetColumnShift));
         }
 
         /// <summary>
