@@ -7,7 +7,9 @@ namespace SyreRex.Tests;
 
 /// <summary>
 /// Runs SyreRex.exe under Mono from its Main, with a home folder of its own (Mono's registry store and the log live
-/// there). Mono's method trace shows the RalbevelProtocol method each link reaches and the arguments it gets.
+/// there). Mono's method trace shows the RalbevelProtocol method each link reaches and the arguments it gets. It runs
+/// under Mono's interpreter, as the README starts it: Mono's JIT aborts the runtime when COM cannot start Excel, where
+/// the interpreter throws the exception that SyreRex catches and logs.
 /// </summary>
 public sealed class SyreRexTests : IDisposable
 {
@@ -26,6 +28,7 @@ public sealed class SyreRexTests : IDisposable
     private string Run(params string[] args)
     {
         var start = new ProcessStartInfo("mono") { RedirectStandardOutput = true, RedirectStandardError = true };
+        start.ArgumentList.Add("--interpreter");
         start.ArgumentList.Add("--trace=T:SyreRex.RalbevelProtocol");
         start.ArgumentList.Add(Exe);
         foreach (var arg in args) start.ArgumentList.Add(arg);
